@@ -1,0 +1,11 @@
+/*
+ * AudioControl
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AudioControl : MonoBehaviour
+{
+}

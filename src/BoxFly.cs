@@ -1,0 +1,11 @@
+/*
+ * BoxFly
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class BoxFly : MonoBehaviour
+{
+}

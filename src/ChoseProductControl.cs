@@ -1,0 +1,11 @@
+/*
+ * ChoseProductControl
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ChoseProductControl : MonoBehaviour
+{
+}

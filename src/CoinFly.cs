@@ -1,0 +1,11 @@
+/*
+ * CoinFly
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CoinFly : MonoBehaviour
+{
+}

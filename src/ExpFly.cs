@@ -1,0 +1,11 @@
+/*
+ * ExpFly
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ExpFly : MonoBehaviour
+{
+}

@@ -1,0 +1,11 @@
+/*
+ * Fbcontrol
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Fbcontrol : MonoBehaviour
+{
+}

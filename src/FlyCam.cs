@@ -1,0 +1,11 @@
+/*
+ * FlyCam
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FlyCam : MonoBehaviour
+{
+}

@@ -1,0 +1,11 @@
+/*
+ * GemFly
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GemFly : MonoBehaviour
+{
+}

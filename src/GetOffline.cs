@@ -1,0 +1,11 @@
+/*
+ * GetOffline
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GetOffline : MonoBehaviour
+{
+}

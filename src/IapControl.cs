@@ -1,0 +1,11 @@
+/*
+ * IapControl
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class IapControl : MonoBehaviour
+{
+}

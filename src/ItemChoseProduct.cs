@@ -1,0 +1,11 @@
+/*
+ * ItemChoseProduct
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ItemChoseProduct : MonoBehaviour
+{
+}

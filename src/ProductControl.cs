@@ -1,0 +1,11 @@
+/*
+ * ProductControl
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ProductControl : MonoBehaviour
+{
+}

@@ -1,0 +1,11 @@
+/*
+ * ResetObjControl
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ResetObjControl : MonoBehaviour
+{
+}

@@ -1,0 +1,11 @@
+/*
+ * Sale8
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Sale8 : MonoBehaviour
+{
+}

@@ -1,0 +1,11 @@
+/*
+ * SeedFly
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SeedFly : MonoBehaviour
+{
+}

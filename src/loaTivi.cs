@@ -1,0 +1,11 @@
+/*
+ * loaTivi
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class loaTivi : MonoBehaviour
+{
+}

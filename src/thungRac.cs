@@ -1,0 +1,11 @@
+/*
+ * thungRac
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class thungRac : MonoBehaviour
+{
+}

@@ -1,0 +1,11 @@
+/*
+ * touchButton
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class touchButton : MonoBehaviour
+{
+}

@@ -1,0 +1,11 @@
+/*
+ * voiPhunNuoc
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class voiPhunNuoc : MonoBehaviour
+{
+}
