@@ -12,5 +12,5 @@ public class BaseMission
     public string TxtDes;
     public Sprite spr;
     public double gem;
-    public double exp;
+    public int exp;
 }

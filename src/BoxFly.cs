@@ -1,11 +1,12 @@
 /*
- * BoxFly
+ * The box fly effect: flies to its counter, then waits in GameManager.boxFlyList.
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
+using System.Collections.Generic;
 
-public class BoxFly : MonoBehaviour
+public class BoxFly : FlyEffect<BoxFly>
 {
+    protected override List<BoxFly> List
+    {
+        get { return GameManager.Instance.boxFlyList; }
+    }
 }

@@ -1,11 +1,12 @@
 /*
- * CoinFly
+ * The coin fly effect: flies to its counter, then waits in GameManager.coinFlyList.
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
+using System.Collections.Generic;
 
-public class CoinFly : MonoBehaviour
+public class CoinFly : FlyEffect<CoinFly>
 {
+    protected override List<CoinFly> List
+    {
+        get { return GameManager.Instance.coinFlyList; }
+    }
 }

@@ -8,4 +8,7 @@ public class DataZiggProduct
 {
     public string idProduct;
     public int index;
+    public int[] gold = new int[0];
+    public int[] blue = new int[0];
+    public int[] blue1 = new int[0];
 }

@@ -1,11 +1,12 @@
 /*
- * ExpFly
+ * The exp fly effect: flies to its counter, then waits in GameManager.expFlyList.
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
+using System.Collections.Generic;
 
-public class ExpFly : MonoBehaviour
+public class ExpFly : FlyEffect<ExpFly>
 {
+    protected override List<ExpFly> List
+    {
+        get { return GameManager.Instance.expFlyList; }
+    }
 }

@@ -1,11 +1,23 @@
 /*
- * Fbcontrol
+ * Facebook: initialises the SDK and shares the game's page.
  */
 using System;
-using System.Collections;
+using Facebook.Unity;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class Fbcontrol : MonoBehaviour
 {
+    public static Fbcontrol Instance;
+    public string shareUrl;
+
+    void Awake()
+    {
+        Instance = this;
+        FB.Init();
+    }
+
+    public void ShareFb()
+    {
+        FB.ShareLink(new Uri(shareUrl));
+    }
 }

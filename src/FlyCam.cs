@@ -1,10 +1,8 @@
 /*
- * FlyCam
+ * The drone that flies over the farm once the x5 offline pack is bought; GameManager shows or
+ * hides it.
  */
-using System;
-using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class FlyCam : MonoBehaviour
 {

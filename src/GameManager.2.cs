@@ -533,6 +533,34 @@ public partial class GameManager : MonoBehaviour
             uIControl.missionTxt.text = "Unlock plot 6 to go to the Center City!";
             uIControl.txtMissionAnim.Play();
         }    
-    }    
+    }
 
+    /// <summary>
+    /// Writes a time for the save as its ticks; ReadTimestamp gives back the same time.
+    /// </summary>
+    public string WriteTimestamp(DateTime time)
+    {
+        return time.Ticks.ToString();
+    }
+
+    public DateTime ReadTimestamp(string timestamp)
+    {
+        return new DateTime(long.Parse(timestamp));
+    }
+
+    /// <summary>
+    /// Lights the red upgrade marker when the cheapest gold or seed row can be paid and is not the
+    /// one the home tab last showed.
+    /// </summary>
+    public void CheckUpgrade()
+    {
+        if ((listGroundData.structItemList.Count > 0 && Profit >= listGroundData.structItemList[0].price && checkUpgradeGold != listGroundData.structItemList[0])
+            || (listGroundData.itemSeedList.Count > 0 && Seed >= listGroundData.itemSeedList[0].price && checkUpgradeSeed != listGroundData.itemSeedList[0]))
+        {
+            if (!uIControl.redCheckUpgrade.activeSelf)
+            {
+                uIControl.redCheckUpgrade.SetActive(true);
+            }
+        }
+    }
 }

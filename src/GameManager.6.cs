@@ -1121,4 +1121,12 @@ public partial class GameManager : MonoBehaviour
             }
         }
     }
+
+    /// <summary>
+    /// The seeds a reset returns: one for every million of gold earned in this season, rooted.
+    /// </summary>
+    public double GetSeedReset()
+    {
+        return Math.Floor(Math.Sqrt(ProfitTotal / 1000000d));
+    }
 }

@@ -1235,4 +1235,87 @@ public partial class GameManager : MonoBehaviour
     {
         NotificationManager.Cancel(PlayerPrefs.GetInt(key));
     }
+
+    /// <summary>
+    /// Opens a box: index 0 a normal box, 1 a gold box that skips the common products. One locked
+    /// product is unlocked, if any is left.
+    /// </summary>
+    public void OpenBoxNormal(int index)
+    {
+        List<BaseProduct> list = listLock.FindAll(p => index == 0 || p.qualityItem > 0);
+        if (list.Count == 0)
+        {
+            list = listLock;
+        }
+        if (list.Count == 0)
+        {
+            return;
+        }
+        BaseProduct product = list[UnityEngine.Random.Range(0, list.Count)];
+        listLock.Remove(product);
+        GetDatazigg(product.idProduct).index = 1;
+        dataConfig.plant_unlock += 1;
+        CountProductUnlock++;
+    }
+
+    /// <summary>
+    /// Hides every popup panel and brings back the main view.
+    /// </summary>
+    public void CloseAllPopUp()
+    {
+        uIControl.settingObj.SetActive(false);
+        uIControl.statsObj.SetActive(false);
+        uIControl.dailyBonusObj.SetActive(false);
+        uIControl.missionObj.SetActive(false);
+        uIControl.seedInfo.SetActive(false);
+        uIControl.resetObj.SetActive(false);
+        shop.SetActive(false);
+        panelSale.SetActive(false);
+    }
+
+    /// <summary>
+    /// Adds amount to every running mission slot whose mission is id.
+    /// </summary>
+    public void CheckMission(int id, int amount)
+    {
+        for (int i = 0; i < dataConfig.listMission.Count; i++)
+        {
+            if (dataConfig.listMission[i].baseMission == id)
+            {
+                dataConfig.listMission[i].currentValue += amount;
+            }
+        }
+        CheckDailyMission();
+    }
+
+    /// <summary>
+    /// Gives a slot a new mission that no other slot runs, with no progress.
+    /// </summary>
+    public void CreateMission(int index)
+    {
+        List<int> free = new List<int>();
+        for (int i = 0; i < baseMission.Length; i++)
+        {
+            if (!dataConfig.listMission.Exists(m => m.baseMission == i))
+            {
+                free.Add(i);
+            }
+        }
+        dataConfig.listMission[index].baseMission = free[UnityEngine.Random.Range(0, free.Count)];
+        dataConfig.listMission[index].currentValue = 0;
+        uIControl.missionUI[index].Init(index);
+        CheckDailyMission();
+    }
+
+    /// <summary>
+    /// Drops a slot's mission: it cools down for eight hours, as after a claim.
+    /// </summary>
+    public void ResetMission(int index)
+    {
+        dataConfig.listMission[index].baseMission = 100;
+        dataConfig.listMission[index].currentValue = 0;
+        dataConfig.listMission[index].timeReset = WriteTimestamp(UnbiasedTime.Instance.Now().AddHours(8));
+        uIControl.missionUI[index].Init(index);
+        CheckDailyMission();
+    }
 }

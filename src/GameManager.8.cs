@@ -1227,10 +1227,10 @@ public partial class GameManager : MonoBehaviour
             PlayerPrefs.SetInt("likeFB", 1);
             Gem += 50;
             CashEarn += 50;
-            // The seven gem effects start at btnShareFB's transform.
+            // The seven gem effects start at btnLikeFB's transform.
             for (int i = 0; i <= 6; i++)
             {
-                InitGem(btnShareFB.transform);
+                InitGem(btnLikeFB.transform);
             }
 
             btnLikeFB.SetActive(false);
@@ -1322,27 +1322,27 @@ public partial class GameManager : MonoBehaviour
 
     /// <summary>
     /// Requests the purchase and hides panelSale immediately, without waiting for the callback
-    /// handed to BuyProductID. The callback reads listLock and dataZiggProducts at the same
-    /// position i. Where the record's base product has qualityItem 0 and the record's index is 0,
-    /// it removes that listLock entry and sets the record's index to 1.
+    /// handed to BuyProductID. The callback scans every dataZiggProducts record. Where the record's
+    /// base product has qualityItem 0 and the record's index is 0, it removes that product from
+    /// listLock and sets the record's index to 1.
     /// </summary>
     public void unlockAllCommon()
     {
         IapControl.Instance.BuyProductID("unlockallcommon", () =>
         {
-            for (int i = 0; i < listLock.Count; i++)
+            for (int i = 0; i < dataConfig.dataZiggProducts.Count; i++)
             {
                 // The tier test reads qualityItem from the GetBaseProduct result for the record's
                 // idProduct.
                 if (GetBaseProduct(dataConfig.dataZiggProducts[i].idProduct).qualityItem == 0 &&
                     dataConfig.dataZiggProducts[i].index == 0)
                 {
-                    listLock.RemoveAt(i);
+                    listLock.Remove(GetBaseProduct(dataConfig.dataZiggProducts[i].idProduct));
                     dataConfig.dataZiggProducts[i].index = 1;
                 }
             }
 
-            dataConfig.buyAllUncommon = true;
+            dataConfig.buyAllCommon = true;
         });
 
         panelSale.SetActive(false);
@@ -1356,12 +1356,12 @@ public partial class GameManager : MonoBehaviour
     {
         IapControl.Instance.BuyProductID("unlockalluncommon", () =>
         {
-            for (int i = 0; i < listLock.Count; i++)
+            for (int i = 0; i < dataConfig.dataZiggProducts.Count; i++)
             {
                 if (GetBaseProduct(dataConfig.dataZiggProducts[i].idProduct).qualityItem == 1 &&
                     dataConfig.dataZiggProducts[i].index == 0)
                 {
-                    listLock.RemoveAt(i);
+                    listLock.Remove(GetBaseProduct(dataConfig.dataZiggProducts[i].idProduct));
                     dataConfig.dataZiggProducts[i].index = 1;
                 }
             }

@@ -1,11 +1,12 @@
 /*
- * GemFly
+ * The gem fly effect: flies to its counter, then waits in GameManager.gemFlyList.
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
+using System.Collections.Generic;
 
-public class GemFly : MonoBehaviour
+public class GemFly : FlyEffect<GemFly>
 {
+    protected override List<GemFly> List
+    {
+        get { return GameManager.Instance.gemFlyList; }
+    }
 }

@@ -1,11 +1,30 @@
 /*
- * ResetObjControl
+ * The effect of a harvested crop flying to the market truck at reset: Init shows the sprite at a
+ * position, flies it to the truck and then waits in GameManager.resetObjControls; with c set it
+ * counts toward the harvest through ThungCallBack.
  */
-using System;
-using System.Collections;
+using DG.Tweening;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class ResetObjControl : MonoBehaviour
 {
+    public SpriteRenderer spr;
+    public Transform target;
+
+    public void Init(Sprite sprite, Vector3 position, bool c)
+    {
+        GameManager.Instance.resetObjControls.Remove(this);
+        spr.sprite = sprite;
+        transform.position = position;
+        gameObject.SetActive(true);
+        transform.DOMove(target != null ? target.position : Vector3.zero, 0.5f).OnComplete(() =>
+        {
+            gameObject.SetActive(false);
+            GameManager.Instance.resetObjControls.Add(this);
+            if (c)
+            {
+                GameManager.Instance.ThungCallBack();
+            }
+        });
+    }
 }

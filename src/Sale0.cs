@@ -1,11 +1,6 @@
 /*
- * Sale0
+ * Offer 0 of the timed sales (see SaleOffer).
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
-
-public class Sale0 : MonoBehaviour
+public class Sale0 : SaleOffer
 {
 }

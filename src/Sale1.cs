@@ -1,11 +1,6 @@
 /*
- * Sale1
+ * Offer 1 of the timed sales (see SaleOffer).
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
-
-public class Sale1 : MonoBehaviour
+public class Sale1 : SaleOffer
 {
 }

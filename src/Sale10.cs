@@ -1,11 +1,6 @@
 /*
- * Sale10
+ * Offer 10 of the timed sales (see SaleOffer).
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
-
-public class Sale10 : MonoBehaviour
+public class Sale10 : SaleOffer
 {
 }

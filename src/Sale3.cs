@@ -1,11 +1,6 @@
 /*
- * Sale3
+ * Offer 3 of the timed sales (see SaleOffer).
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
-
-public class Sale3 : MonoBehaviour
+public class Sale3 : SaleOffer
 {
 }

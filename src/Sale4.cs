@@ -1,11 +1,6 @@
 /*
- * Sale4
+ * Offer 4 of the timed sales (see SaleOffer).
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
-
-public class Sale4 : MonoBehaviour
+public class Sale4 : SaleOffer
 {
 }

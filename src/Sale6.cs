@@ -1,11 +1,6 @@
 /*
- * Sale6
+ * Offer 6 of the timed sales (see SaleOffer).
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
-
-public class Sale6 : MonoBehaviour
+public class Sale6 : SaleOffer
 {
 }

@@ -1,11 +1,6 @@
 /*
- * Sale7
+ * Offer 7 of the timed sales (see SaleOffer).
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
-
-public class Sale7 : MonoBehaviour
+public class Sale7 : SaleOffer
 {
 }

@@ -1,11 +1,6 @@
 /*
- * Sale8
+ * Offer 8 of the timed sales (see SaleOffer).
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
-
-public class Sale8 : MonoBehaviour
+public class Sale8 : SaleOffer
 {
 }

@@ -1,11 +1,6 @@
 /*
- * Sale9
+ * Offer 9 of the timed sales (see SaleOffer).
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
-
-public class Sale9 : MonoBehaviour
+public class Sale9 : SaleOffer
 {
 }

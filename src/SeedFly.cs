@@ -1,11 +1,12 @@
 /*
- * SeedFly
+ * The seed fly effect: flies to its counter, then waits in GameManager.seedFlyList.
  */
-using System;
-using System.Collections;
-using UnityEngine;
-using UnityEngine.UI;
+using System.Collections.Generic;
 
-public class SeedFly : MonoBehaviour
+public class SeedFly : FlyEffect<SeedFly>
 {
+    protected override List<SeedFly> List
+    {
+        get { return GameManager.Instance.seedFlyList; }
+    }
 }

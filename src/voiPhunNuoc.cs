@@ -1,11 +1,16 @@
 /*
- * voiPhunNuoc
+ * Plays the sprinkler, on while the rain boost runs: a static flag that every instance shares, read by its animator.
  */
-using System;
-using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class voiPhunNuoc : MonoBehaviour
 {
+    public static bool active = false;
+
+    public Animator anim;
+
+    void Update()
+    {
+        anim.SetBool("on", active);
+    }
 }
