@@ -36,7 +36,12 @@ public class AdsControl : MonoBehaviour
         Advertisement.Show("video");
     }
 
-    public void showAdsRewarded(Action onFinish, AdType type = AdType.__2xIncomeAds)
+    public void showAdsRewarded(Action onFinish, int type)
+    {
+        showAdsRewarded(onFinish, (AdType)type);
+    }
+
+    public void showAdsRewarded(Action onFinish, AdType type)
     {
         GameManager.Instance.ShowAds = true;
         Advertisement.Show("rewardedVideo", new ShowOptions

@@ -27,7 +27,8 @@ public class UIControl : MonoBehaviour
     public Sprite[] missionIcon, boxSpr, btShopSpr, checkRainbowSpr, claimSpr, frameMissionSpr, rainbowSpr, sprFrameItemShop;
     public Sprite[] sprIconItmeShop, sprUpgradeBt, upgradeTypeSpr;
     public Animator animNV1, animNV2;
-    public Animation txtMissionAnim, animObj, btnClaimDailyBonus, endHarvest, endHighObj, levelUpObj, tomorrow;
+    public Animation txtMissionAnim, animObj, btnClaimDailyBonus, endHarvest, endHighObj, levelUpObj;
+    public Transform tomorrow;
     public Button rainBowBt;
     public Toggle toggleGem, togleHome;
     public Slider musicSlider, soundSlider;
