@@ -5,7 +5,8 @@
  * object of its own (an existing scene component of that type where one is held once), a sprite
  * gets a blank placeholder, a string is empty and a data class is created. The file's "counts"
  * give array lengths, "components" the components that a prefab or object carries, and
- * "children" the child objects that the code reaches with GetChild.
+ * "children" the child objects that the code reaches with GetChild, and "names" the names of an
+ * array's objects where the code reads them.
  */
 using System;
 using System.Collections;
@@ -45,6 +46,10 @@ public static class GameScene
                 Assign(section.Name, set.Name, (string)set.Value);
             }
         }
+        for (int i = 0; i < gm.productControl.Length; i++)
+        {
+            gm.productControl[i].index = i;
+        }
         return gm;
     }
 
@@ -63,8 +68,11 @@ public static class GameScene
         foreach (var c in go.GetComponents().OfType<MonoBehaviour>())
         {
             if (!held.ContainsKey(c.GetType())) held[c.GetType()] = c;
-            var data = scene["set"]?[c.GetType().Name];
-            if (data != null) JsonUtility.FromJsonOverwrite(data.ToString(), c);
+            for (var t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                var data = scene["set"]?[t.Name];
+                if (data != null) JsonUtility.FromJsonOverwrite(data.ToString(), c);
+            }
             toWire.Enqueue(c);
         }
     }
@@ -144,7 +152,7 @@ public static class GameScene
                 var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
                 int n = typeof(UnityEngine.Object).IsAssignableFrom(et) ? (int?)scene["counts"]?[key] ?? (ft.IsArray ? 12 : 0) : 0;
                 var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et));
-                for (int i = 0; i < n; i++) list.Add(Make(et, key, f.Name + i, c.transform, false));
+                for (int i = 0; i < n; i++) list.Add(Make(et, key, (string)scene["names"]?[key]?[i] ?? f.Name + i, c.transform, false));
                 if (ft.IsArray)
                 {
                     var a = Array.CreateInstance(et, n);

@@ -17,6 +17,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         public static IEnumerable<GameObject> Objects { get { return objects.FindAll(g => g); } }
         public static bool Loading;
+        public static readonly List<Exception> Errors = new List<Exception>();
         public static double Skew;
 
         public static DateTime Now { get { return DateTime.Now.AddSeconds(Skew); } }
@@ -27,6 +28,7 @@ namespace UnityEngine
             behaviours.Clear();
             routines.Clear();
             objects.Clear();
+            Errors.Clear();
             Time.time = 0;
             Skew = 0;
             Loading = true;
@@ -84,6 +86,10 @@ namespace UnityEngine
             {
                 if (b.started && b.isActiveAndEnabled) Send(b, "Update");
             }
+            foreach (var b in behaviours.ToArray())
+            {
+                if (b.started && b.isActiveAndEnabled) Send(b, "LateUpdate");
+            }
             foreach (var r in routines.ToArray())
             {
                 if (!r.done && r.waitUntil <= Time.time && r.waitFor == null) r.Step();
@@ -105,7 +111,17 @@ namespace UnityEngine
         public static object Send(object target, string method, params object[] args)
         {
             var m = FindMethod(target.GetType(), method, args.Length);
-            return m == null ? null : m.Invoke(target, args);
+            try
+            {
+                return m == null ? null : m.Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                // As in Unity, an exception in one message is logged and the loop goes on.
+                Errors.Add(e.InnerException);
+                Console.Error.WriteLine(method + ": " + e.InnerException);
+                return null;
+            }
         }
 
         public static MethodInfo FindMethod(Type t, string method, int argCount)
