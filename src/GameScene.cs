@@ -4,7 +4,7 @@
  * field as Unity's scene would hold it: a reference to a component or GameObject gets a child
  * object of its own (an existing scene component of that type where one is held once), a sprite
  * gets a blank placeholder, a string is empty and a data class is created. The file's "counts"
- * give array lengths, "components" the components that a prefab or object carries, and
+ * give array lengths, "objects" the scene's other root objects, "components" the components that a prefab or object carries, and
  * "children" the child objects that the code reaches with GetChild, and "names" the names of an
  * array's objects where the code reads them.
  */
@@ -35,6 +35,10 @@ public static class GameScene
         held.Clear();
         scene = JObject.Parse(File.ReadAllText(DataPath));
         var gm = (GameManager)Create(typeof(GameManager), "GameManager", null);
+        foreach (var name in Names(scene["objects"]))
+        {
+            Create(Find(name), name, null);
+        }
         while (toWire.Count > 0)
         {
             Wire(toWire.Dequeue());

@@ -1,7 +1,8 @@
 /*
- * A timed offer shown by GameManager.CallSale: Init shows it, CountDownTimeSale counts down the two
- * hours from dataConfig.timeShowSale each second and, at zero, hides it and asks for a new offer.
- * Buy goes through IapControl with the offer's store id; what it grants is in Grant.
+ * A timed offer shown by GameManager.CallSale: Init shows it, CountDownTimeSale shows each second
+ * what is left of the two hours from dataConfig.timeShowSale and, at zero, hides it and asks for a
+ * new offer. Buy goes through IapControl with the offer's store id; what it grants is in Grant,
+ * and Close hides the offer and brings back the main view.
  */
 using System;
 using System.Collections;
@@ -18,6 +19,10 @@ public class SaleOffer : MonoBehaviour
         gameObject.SetActive(true);
     }
 
+    /// <summary>
+    /// Every showing starts another of these, so each tick reads the time left from the stamp
+    /// rather than counting down on its own.
+    /// </summary>
     public IEnumerator CountDownTimeSale()
     {
         GameManager gm = GameManager.Instance;
@@ -26,11 +31,11 @@ public class SaleOffer : MonoBehaviour
         {
             txtTime.text = gm.timeSale.Hours.ToString("00") + ":" + gm.timeSale.Minutes.ToString("00") + ":" + gm.timeSale.Seconds.ToString("00");
             yield return new WaitForSeconds(1);
-            gm.timeSale = gm.timeSale.Subtract(gm.oneSeconds);
+            gm.timeSale = gm.ReadTimestamp(gm.dataConfig.timeShowSale).AddHours(2).Subtract(UnbiasedTime.Instance.Now());
         }
         if (gameObject.activeInHierarchy)
         {
-            gameObject.SetActive(false);
+            Close();
             gm.GetNewSale();
         }
     }
@@ -42,6 +47,16 @@ public class SaleOffer : MonoBehaviour
 
     protected virtual void Grant()
     {
+        Close();
+    }
+
+    public void Close()
+    {
         gameObject.SetActive(false);
+        GameManager.Instance.ChangeActiveAnimationProduct(true);
+        if (!GameManager.Instance.uIControl.obj.activeSelf)
+        {
+            GameManager.Instance.uIControl.obj.SetActive(true);
+        }
     }
 }

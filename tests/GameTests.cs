@@ -1,0 +1,234 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Drives the game's jobs through the scene that GameScene builds, as the host does.
+/// </summary>
+public class GameTests : IDisposable
+{
+    readonly string save = Path.Combine(Path.GetTempPath(), "farm-test-" + Guid.NewGuid() + ".json");
+
+    public GameTests()
+    {
+        PlayerPrefs.FilePath = save;
+        UnityPurchasing.Paid = false;
+        UnityEngine.Random.InitState(1);
+    }
+
+    public void Dispose()
+    {
+        File.Delete(save);
+    }
+
+    static GameManager Start()
+    {
+        var gm = GameScene.Build();
+        Engine.Begin();
+        return gm;
+    }
+
+    static GameObject Find(string name)
+    {
+        return Engine.Objects.First(g => g.name == name);
+    }
+
+    /// <summary>A farm past the tutorial, started again from its save.</summary>
+    static GameManager Veteran()
+    {
+        var gm = Planted();
+        gm.dataConfig.indexTur = 11;
+        Engine.Quit();
+        return Start();
+    }
+
+    static GameManager Planted()
+    {
+        var gm = Start();
+        gm.uIControl.buttonTur.Click();
+        gm.uIControl.buttonTur.Click();
+        return gm;
+    }
+
+    [Fact]
+    public void FreshStartBuildsTablesAndQuitSavesWhatTheNextStartLoads()
+    {
+        var gm = Planted();
+        Assert.Empty(Engine.Errors);
+        Assert.NotEmpty(gm.listGroundData.structItemList);
+        Assert.NotEmpty(gm.listGroundData.itemSeedList);
+        Assert.Equal(gm.listGroundData.structItemList.OrderBy(r => r.price).Select(r => r.price), gm.listGroundData.structItemList.Select(r => r.price));
+        gm.Profit = 1234;
+        gm.Gem = 7;
+        Engine.Quit();
+
+        var again = Start();
+        Assert.Equal(gm.Profit, again.Profit);
+        Assert.Equal(7, again.Gem);
+        Assert.Equal(gm.listGroundData.structItemList.Count, again.listGroundData.structItemList.Count);
+        Assert.Equal(gm.listGroundData.data[0].idProduct, again.productControl[0].baseProduct.idProduct);
+    }
+
+    [Fact]
+    public void AutomatedGroundEarnsOfflineFromTheSavedTimeAndAnAdDoublesIt()
+    {
+        var gm = Planted();
+        gm.listGroundData.data[0].isAuto = true;
+        Engine.Quit();
+        var json = PlayerPrefs.GetString("data");
+        var data = JsonUtility.FromJson<ListGroundData>(json);
+        data.lastTime = gm.WriteTimestamp(UnbiasedTime.Instance.Now().AddHours(-1));
+        PlayerPrefs.SetString("data", JsonUtility.ToJson(data));
+
+        var again = Start();
+        Assert.True(again.getOffline.gameObject.activeSelf);
+        double before = again.Profit;
+        again.ShowAdsx2Start();
+        Assert.False(again.getOffline.gameObject.activeSelf);
+        double coolDown = again.productControl[0].baseProduct.coolDown;
+        double perCycle = again.productControl[0].SetDoubleAds() / Math.Floor(3600 / coolDown);
+        Assert.True(perCycle > 0);
+        Assert.Equal(before + 2 * again.productControl[0].SetDoubleAds(), again.Profit, 6);
+    }
+
+    [Fact]
+    public void TimestampsRoundTrip()
+    {
+        var gm = Start();
+        var t = new DateTime(2026, 12, 23, 10, 11, 12, 345);
+        Assert.Equal(t, gm.ReadTimestamp(gm.WriteTimestamp(t)));
+    }
+
+    [Fact]
+    public void TutorialPlantsTheFirstCropAndATappedGroundPaysItsProfit()
+    {
+        var gm = Planted();
+        Assert.Equal(1, gm.dataConfig.indexTur);
+        Assert.NotNull(gm.productControl[0].baseProduct);
+        double profit = gm.Profit;
+        Program_Tap(gm.productControl[0]);
+        Engine.Wait(gm.productControl[0].baseProduct.coolDown + 1);
+        Assert.True(gm.Profit > profit);
+        Assert.Equal(gm.Profit, gm.ProfitTotal);
+    }
+
+    static void Program_Tap(Component c)
+    {
+        Engine.FindMethod(c.GetType(), "OnMouseDown", 0).Invoke(c, null);
+    }
+
+    [Fact]
+    public void UpgradeBuysOneOrTenLevelsAndNothingWithoutEnoughGold()
+    {
+        var gm = Planted();
+        gm.UpGradeButton();
+        Assert.Equal(GameManager.StateGame.upgrade, gm.stateGame);
+        gm.Profit = 0;
+        Program_Tap(gm.productControl[0]);
+        Assert.Equal(1, gm.listGroundData.data[0].levelProduct);
+        Assert.Equal(0, gm.Profit);
+
+        gm.Profit = 1e6;
+        Program_Tap(gm.productControl[0]);
+        Assert.Equal(2, gm.listGroundData.data[0].levelProduct);
+        gm.ChangeTypeUpgrade();
+        Assert.Equal(GameManager.StateUpgrade.ten, gm.stateUpgrade);
+        Program_Tap(gm.productControl[0]);
+        Assert.Equal(12, gm.listGroundData.data[0].levelProduct);
+        Assert.True(gm.Profit < 1e6 && gm.Profit > 0);
+    }
+
+    [Fact]
+    public void NextGroundUnlocksForItsPriceOnly()
+    {
+        var gm = Veteran();
+        gm.Profit = gm.priceUnlock[1] - 1;
+        gm.productControl[1].OnClickLock();
+        Assert.False(gm.choseProductControl.gameObject.activeSelf);
+        gm.productControl[2].OnClickLock();
+        Assert.False(gm.choseProductControl.gameObject.activeSelf);
+
+        gm.Profit = gm.priceUnlock[1] + 10;
+        gm.productControl[1].OnClickLock();
+        gm.choseProductControl.itemChoseProducts[0].ClickMe();
+        Assert.NotNull(gm.productControl[1].baseProduct);
+        Assert.Equal(1, gm.dataConfig.indexOpenLastGround);
+        Assert.Contains(gm.listGroundData.structItemList, r => r.idItem == gm.baseItemAuto.idTypeItem && r.index == 1);
+    }
+
+    [Fact]
+    public void MissionProgressesIsClaimedForGemsAndExpThenCoolsDown()
+    {
+        var gm = Start();
+        gm.uIControl.missionUI[0].Init(0);
+        int id = gm.dataConfig.listMission[0].baseMission;
+        Assert.NotEqual(100, id);
+        var mission = gm.baseMission[id];
+        for (int i = 0; i < mission.Count; i++)
+        {
+            gm.CheckMission(id, 1);
+        }
+        Assert.Equal(mission.Count, gm.dataConfig.listMission[0].currentValue);
+        double gem = gm.Gem;
+        gm.uIControl.missionUI[0].Claim();
+        Assert.Equal(gem + mission.gem, gm.Gem);
+        Assert.Equal(100, gm.dataConfig.listMission[0].baseMission);
+        gm.uIControl.missionUI[0].Claim();
+        Assert.Equal(gem + mission.gem, gm.Gem);
+    }
+
+    [Fact]
+    public void UnpaidPurchaseGrantsNothingAndAPaidUnlockAllCommonUnlocksEveryCommon()
+    {
+        var gm = Start();
+        gm.unlockAllCommon();
+        Assert.False(gm.dataConfig.buyAllCommon);
+        Assert.Contains(gm.listLock, p => p.qualityItem == 0);
+
+        UnityPurchasing.Paid = true;
+        Start();
+        var paid = GameManager.Instance;
+        paid.unlockAllCommon();
+        Assert.True(paid.dataConfig.buyAllCommon);
+        Assert.False(paid.dataConfig.buyAllUncommon);
+        Assert.DoesNotContain(paid.listLock, p => p.qualityItem == 0);
+        Assert.All(paid.dataConfig.dataZiggProducts.Where(d => paid.GetBaseProduct(d.idProduct).qualityItem == 0), d => Assert.Equal(1, d.index));
+        Assert.Contains(paid.listLock, p => p.qualityItem == 1);
+    }
+
+    [Fact]
+    public void SocialRewardsPayOnce()
+    {
+        var gm = Start();
+        gm.shareFB();
+        gm.shareFB();
+        gm.likeFB(gm.btnLikePar);
+        gm.likeFB(gm.btnLikePar);
+        Assert.Equal(80, gm.Gem);
+    }
+
+    [Fact]
+    public void DailyRewardIsClaimedOncePerDay()
+    {
+        var gm = Start();
+        gm.ClampDaily();
+        Assert.Equal(1, gm.dataConfig.indexDailyBonus);
+        gm.ClampDaily();
+        Assert.Equal(1, gm.dataConfig.indexDailyBonus);
+    }
+
+    [Fact]
+    public void AnOfferIsShownAndReplacedWhenItsTimeRunsOut()
+    {
+        var gm = Veteran();
+        Assert.NotEqual(string.Empty, gm.dataConfig.timeShowSale);
+        string shown = gm.dataConfig.timeShowSale;
+        Engine.Wait(2 * 3600 + 5);
+        Assert.NotEqual(shown, gm.dataConfig.timeShowSale);
+    }
+}
