@@ -1,5 +1,5 @@
 /*
- * The saved state of the farm, kept under the PlayerPrefs key "data": gold, the ten grounds, the
+ * The saved state of the farm, kept under the PlayerPrefs key "data": gold, the seven grounds, the
  * gold and seed shop rows, the all-profit scales and the time of the last save.
  */
 using System;
@@ -20,7 +20,7 @@ public class ListGroundData
     public double timeOnline;
     public double timeOffline;
     public string lastTime = string.Empty;
-    public List<GroundData> data = new List<GroundData> { new GroundData(), new GroundData(), new GroundData(), new GroundData(), new GroundData(), new GroundData(), new GroundData(), new GroundData(), new GroundData(), new GroundData() };
+    public List<GroundData> data = new List<GroundData> { new GroundData(), new GroundData(), new GroundData(), new GroundData(), new GroundData(), new GroundData(), new GroundData() };
     public List<StructItemList> structItemList = new List<StructItemList>();
     public List<StructItemList> itemSeedList = new List<StructItemList>();
 }

@@ -188,7 +188,7 @@ public class ProductControl : MonoBehaviour
     bool IsNext()
     {
         var data = GameManager.Instance.listGroundData.data;
-        return (index == 0 || data[index - 1].idProduct != string.Empty) && data[index].idProduct == string.Empty;
+        return (index == 0 || data[index - 1].levelProduct > 0) && data[index].levelProduct == 0;
     }
 
     public void CheckLock()

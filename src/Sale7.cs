@@ -1,5 +1,6 @@
 /*
- * Offer 7 of the timed sales (see SaleOffer): buying it sets x5Offline, as the x5profits purchase does.
+ * Offer 7 of the timed sales (see SaleOffer): buying it sets x5Offline, as the x5profits purchase
+ * does.
  */
 public class Sale7 : SaleOffer
 {

@@ -20,18 +20,19 @@ public class SaleOffer : MonoBehaviour
     }
 
     /// <summary>
-    /// Every showing starts another of these, so each tick reads the time left from the stamp
-    /// rather than counting down on its own.
+    /// Every showing starts another of these, so each tick reads the time left from the clock
+    /// rather than subtracting a second from the shared timeSale.
     /// </summary>
     public IEnumerator CountDownTimeSale()
     {
         GameManager gm = GameManager.Instance;
-        gm.timeSale = gm.ReadTimestamp(gm.dataConfig.timeShowSale).AddHours(2).Subtract(UnbiasedTime.Instance.Now());
+        DateTime end = gm.ReadTimestamp(gm.dataConfig.timeShowSale).AddHours(2);
+        gm.timeSale = end.Subtract(UnbiasedTime.Instance.Now());
         while (gm.timeSale.TotalSeconds > 0 && gameObject.activeInHierarchy)
         {
             txtTime.text = gm.timeSale.Hours.ToString("00") + ":" + gm.timeSale.Minutes.ToString("00") + ":" + gm.timeSale.Seconds.ToString("00");
             yield return new WaitForSeconds(1);
-            gm.timeSale = gm.ReadTimestamp(gm.dataConfig.timeShowSale).AddHours(2).Subtract(UnbiasedTime.Instance.Now());
+            gm.timeSale = end.Subtract(UnbiasedTime.Instance.Now());
         }
         if (gameObject.activeInHierarchy)
         {

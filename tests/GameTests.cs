@@ -79,6 +79,7 @@ public class GameTests : IDisposable
     {
         var gm = Planted();
         gm.listGroundData.data[0].isAuto = true;
+        gm.dataConfig.indexTur = 11;
         Engine.Quit();
         var json = PlayerPrefs.GetString("data");
         var data = JsonUtility.FromJson<ListGroundData>(json);
@@ -178,8 +179,9 @@ public class GameTests : IDisposable
         gm.uIControl.missionUI[0].Claim();
         Assert.Equal(gem + mission.gem, gm.Gem);
         Assert.Equal(100, gm.dataConfig.listMission[0].baseMission);
-        gm.uIControl.missionUI[0].Claim();
-        Assert.Equal(gem + mission.gem, gm.Gem);
+        Engine.Wait(8 * 3600 + 2);
+        Assert.NotEqual(100, gm.dataConfig.listMission[0].baseMission);
+        Assert.Equal(0, gm.dataConfig.listMission[0].currentValue);
     }
 
     [Fact]
