@@ -47,7 +47,6 @@ public enum LeanTweenType { linear, easeOutQuad, easeInQuad, easeOutBack }
 
 public class LTDescr
 {
-    internal Action onComplete;
     public LTDescr setEase(LeanTweenType type) { return this; }
     public LTDescr setDelay(float delay) { return this; }
     public LTDescr setOnComplete(Action action) { action(); return this; }
