@@ -12,7 +12,7 @@ public class ListGroundData
     public double profitTotal;
     public double powerSeedBonus = 2;
     public float scaleAllProfit = 1;
-    public float cutAllTime = 1;
+    public float cutAllTime;
     public int maxIndexScaleAllProfit;
     public int maxIndexScaleAllProfitSeed;
     public int countAds;

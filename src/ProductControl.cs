@@ -96,7 +96,7 @@ public class ProductControl : MonoBehaviour
     {
         if (baseProduct != null)
         {
-            coolDown = baseProduct.coolDown * GameManager.Instance.CutAllTime;
+            coolDown = baseProduct.coolDown * (100 - GameManager.Instance.CutAllTime) / 100;
         }
     }
 

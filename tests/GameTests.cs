@@ -234,3 +234,82 @@ public class GameTests : IDisposable
         Assert.NotEqual(shown, gm.dataConfig.timeShowSale);
     }
 }
+
+public class ShopAndBoostTests : IDisposable
+{
+    readonly string save = Path.Combine(Path.GetTempPath(), "farm-test-" + Guid.NewGuid() + ".json");
+
+    public ShopAndBoostTests()
+    {
+        PlayerPrefs.FilePath = save;
+        UnityPurchasing.Paid = false;
+    }
+
+    public void Dispose()
+    {
+        File.Delete(save);
+    }
+
+    static GameManager Farm()
+    {
+        var gm = GameScene.Build();
+        Engine.Begin();
+        gm.uIControl.buttonTur.Click();
+        gm.uIControl.buttonTur.Click();
+        gm.dataConfig.indexTur = 11;
+        return gm;
+    }
+
+    [Fact]
+    public void GoldShopRowIsBoughtOnlyWhenProfitCoversItsPrice()
+    {
+        var gm = Farm();
+        var row = gm.listGroundData.structItemList[0];
+        var item = gm.itemShopNormal[0];
+        item.Init(0, gm.baseItemAuto, BaseItem.State.gold);
+        gm.Profit = row.price - 1;
+        item.Buy();
+        Assert.Equal(row.price - 1, gm.Profit);
+        Assert.Contains(row, gm.listGroundData.structItemList);
+
+        gm.Profit = row.price + 5;
+        item.Buy();
+        Assert.DoesNotContain(row, gm.listGroundData.structItemList);
+        Assert.Equal(5, gm.Profit, 6);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void GoldBoxByStoreIsRefusedUnpaid()
+    {
+        var gm = Farm();
+        var box = new GameObject("goldBox").AddComponent<ItemOpenBoxGoldIap>();
+        int boxes = gm.CountGoldBox;
+        box.buyGoldBox("goldbox0");
+        Assert.Equal(boxes, gm.CountGoldBox);
+        Assert.Equal(0, gm.dataConfig.countIap);
+    }
+
+    [Fact]
+    public void ExpPastTheThresholdLevelsUpAndPaysGems()
+    {
+        var gm = Farm();
+        double gem = gm.Gem;
+        gm.CollectExp(gm.transform, 40);
+        Assert.Equal(2, gm.dataConfig.level);
+        Assert.Equal(0, gm.dataConfig.exp);
+        Assert.Equal(gem + 15, gm.Gem);
+    }
+
+    [Fact]
+    public void RainBoostRunsUntilItsCountdownEnds()
+    {
+        var gm = Farm();
+        gm.EndShowAdsRain();
+        Assert.True(gm.timeCountCloud.TotalSeconds > 0);
+        Assert.True(gm.scaleCloud > 1);
+        Engine.Wait(gm.timeCountCloud.TotalSeconds + 3);
+        Assert.Equal(1, gm.scaleCloud);
+        Assert.False(gm.uIControl.rainCountObj.activeSelf);
+    }
+}
