@@ -4,9 +4,10 @@
  * field as Unity's scene would hold it: a reference to a component or GameObject gets a child
  * object of its own (an existing scene component of that type where one is held once), a sprite
  * gets a blank placeholder, a string is empty and a data class is created. The file's "counts"
- * give array lengths, "objects" the scene's other root objects, "components" the components that a prefab or object carries, and
- * "children" the child objects that the code reaches with GetChild, and "names" the names of an
- * array's objects where the code reads them.
+ * give array lengths, "objects" the scene's other root objects, "components" the components that
+ * a prefab or object carries, "children" the child objects that the code reaches with GetChild,
+ * and "names" the names of an array's objects where the code reads them. Loading the scene again
+ * (after a reset) builds it anew.
  */
 using System;
 using System.Collections;
@@ -16,6 +17,7 @@ using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public static class GameScene
 {
@@ -32,6 +34,11 @@ public static class GameScene
     public static GameManager Build()
     {
         Engine.Reset();
+        SceneManager.OnLoad = name =>
+        {
+            Build();
+            Engine.Begin();
+        };
         held.Clear();
         scene = JObject.Parse(File.ReadAllText(DataPath));
         var gm = (GameManager)Create(typeof(GameManager), "GameManager", null);

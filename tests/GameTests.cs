@@ -18,6 +18,7 @@ public class GameTests : IDisposable
     {
         PlayerPrefs.FilePath = save;
         UnityPurchasing.Paid = false;
+        GameManager.isReset = false;
         UnityEngine.Random.InitState(1);
     }
 
@@ -243,6 +244,7 @@ public class ShopAndBoostTests : IDisposable
     {
         PlayerPrefs.FilePath = save;
         UnityPurchasing.Paid = false;
+        GameManager.isReset = false;
     }
 
     public void Dispose()
@@ -299,6 +301,24 @@ public class ShopAndBoostTests : IDisposable
         Assert.Equal(2, gm.dataConfig.level);
         Assert.Equal(0, gm.dataConfig.exp);
         Assert.Equal(gem + 15, gm.Gem);
+    }
+
+    [Fact]
+    public void HarvestSeasonTradesTheFarmForSeeds()
+    {
+        var gm = Farm();
+        gm.ProfitTotal = 4e6;
+        gm.Profit = 100;
+        gm.HarvestNow();
+        Assert.Equal(GameManager.StateGame.reset, gm.stateGame);
+        Engine.Wait(2);
+        Assert.True(gm.uIControl.confirmMarketObj.activeSelf);
+        gm.Reset();
+        var next = GameManager.Instance;
+        Assert.NotSame(gm, next);
+        Assert.Equal(2, next.Seed);
+        Assert.Equal(0, next.Profit);
+        Assert.Equal(1, next.dataConfig.countReset);
     }
 
     [Fact]
