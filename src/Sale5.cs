@@ -1,21 +1,6 @@
 /*
- * Offer 5 of the timed sales (see SaleOffer), bound to one locked product: buying it unlocks that
- * product.
+ * Offer 5 of the timed sales: bound to one locked product like offer 2 (see Sale2).
  */
-public class Sale5 : SaleOffer
+public class Sale5 : Sale2
 {
-    string idProduct;
-
-    public void Init(string idProduct)
-    {
-        this.idProduct = idProduct;
-        Init();
-    }
-
-    protected override void Grant()
-    {
-        GameManager.Instance.listLock.Remove(GameManager.Instance.GetBaseProduct(idProduct));
-        GameManager.Instance.GetDatazigg(idProduct).index = 1;
-        base.Grant();
-    }
 }
