@@ -322,6 +322,16 @@ public class ShopAndBoostTests : IDisposable
     }
 
     [Fact]
+    public void DecorationIsBoughtForGemsAtTheShopCar()
+    {
+        var gm = Farm();
+        gm.Gem = 150;
+        Engine.Objects.First(g => g.name == "ShopCar").GetComponent<ShopCar>().buy("trash2");
+        Assert.Equal(50, gm.Gem);
+        Assert.Equal(2, gm.GetBaseDecoration("trash2").unlockDecoration);
+    }
+
+    [Fact]
     public void RainBoostRunsUntilItsCountdownEnds()
     {
         var gm = Farm();
