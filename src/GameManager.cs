@@ -298,6 +298,7 @@ public partial class GameManager : MonoBehaviour
                     case 2:
                         if (Instance.listGroundData.data[0].idProduct != string.Empty && Instance.listGroundData.data[0].levelProduct >= 5)
                         {
+                            dataConfig.indexTur = 3;
                             listGroundData.profit = value + 100;
                             uIControl.ProfitTxt.text = GetTextUnit(value + 100);
                             uIControl.ProfitinShopTxt.text = GetTextUnit(value + 100);

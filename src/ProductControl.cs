@@ -179,7 +179,7 @@ public class ProductControl : MonoBehaviour
     {
         GameManager gm = GameManager.Instance;
         gm.Profit -= gm.priceUnlock[index];
-        gm.dataConfig.indexOpenLastGround = index;
+        gm.dataConfig.indexOpenLastGround++;
         gm.UnlockGround(index);
         Init(product.idProduct, 0);
         gm.CheckactiveReset();

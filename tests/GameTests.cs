@@ -119,6 +119,20 @@ public class GameTests : IDisposable
         Assert.Equal(gm.Profit, gm.ProfitTotal);
     }
 
+    [Fact]
+    public void TutorialStepTwoPaysAHundredOnceAndMovesOnToTheSecondPlot()
+    {
+        var gm = Planted();
+        gm.Profit = 10;
+        Assert.Equal(2, gm.dataConfig.indexTur);
+        gm.listGroundData.data[0].levelProduct = 5;
+        gm.Profit = 50;
+        Assert.Equal(150, gm.Profit);
+        Assert.Equal(3, gm.dataConfig.indexTur);
+        gm.Profit = 60;
+        Assert.Equal(60, gm.Profit);
+    }
+
     static void Program_Tap(Component c)
     {
         Engine.FindMethod(c.GetType(), "OnMouseDown", 0).Invoke(c, null);
@@ -159,7 +173,7 @@ public class GameTests : IDisposable
         gm.productControl[1].OnClickLock();
         gm.choseProductControl.itemChoseProducts[0].ClickMe();
         Assert.NotNull(gm.productControl[1].baseProduct);
-        Assert.Equal(1, gm.dataConfig.indexOpenLastGround);
+        Assert.Equal(2, gm.dataConfig.indexOpenLastGround);
         Assert.Contains(gm.listGroundData.structItemList, r => r.idItem == gm.baseItemAuto.idTypeItem && r.index == 1);
     }
 
@@ -278,6 +292,20 @@ public class ShopAndBoostTests : IDisposable
         item.Buy();
         Assert.DoesNotContain(row, gm.listGroundData.structItemList);
         Assert.Equal(5, gm.Profit, 6);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void SeedAllProfitsIsBoughtPastTheEndOfTheOldLevelTable()
+    {
+        var gm = Farm();
+        float scale = gm.ScaleAllProfit;
+        for (int i = 0; i < 4; i++)
+        {
+            gm.buyItemSeed(gm.listGroundData.itemSeedList.Where(r => r.idItem == 15).OrderBy(r => r.index).First());
+        }
+        Assert.Equal(scale * 16, gm.ScaleAllProfit);
+        Assert.Equal(14, gm.listGroundData.maxIndexScaleAllProfitSeed);
         Assert.Empty(Engine.Errors);
     }
 
