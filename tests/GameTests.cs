@@ -302,7 +302,7 @@ public class ShopAndBoostTests : IDisposable
         float scale = gm.ScaleAllProfit;
         for (int i = 0; i < 4; i++)
         {
-            gm.buyItemSeed(gm.listGroundData.itemSeedList.Where(r => r.idItem == 15).OrderBy(r => r.index).First());
+            gm.buyItemSeed(gm.listGroundData.itemSeedList.Where(r => r.idItem == gm.baseScaleAllProfitsSeed.idTypeItem).OrderBy(r => r.index).First());
         }
         Assert.Equal(scale * 16, gm.ScaleAllProfit);
         Assert.Equal(14, gm.listGroundData.maxIndexScaleAllProfitSeed);
