@@ -130,26 +130,26 @@ public partial class GameManager : MonoBehaviour
                     // times (gold counter maxIndexScaleAllProfit / 13, integer division) plus the
                     // tier, plus 1 for tiers 6 to 9 and plus 2 for tiers 10 to 12.
                     int tempMaxSeedProfit = listGroundData.maxIndexScaleAllProfitSeed % 13;
-                    strLoad.idItem = baseItemScaleAllProfit.idTypeItem;
+                    strLoad.idItem = baseScaleAllProfitsSeed.idTypeItem;
                     strLoad.state = BaseItem.State.seed;
                     if (tempMaxSeedProfit < 6)
                     {
-                        strLoad.price = baseItemScaleAllProfit.basePrice * Math.Pow(baseItemScaleAllProfit.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfit / 13) + tempMaxSeedProfit));
+                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfit / 13) + tempMaxSeedProfit));
                     }
                     else if (tempMaxSeedProfit >= 6 && tempMaxSeedProfit < 10)
                     {
                         // Worked example: seed counter 7 and gold counter 30 give tier 7 and 14*2
                         // + 7 + 1 = 36, so the price is basePrice * scaleValue^36.
-                        strLoad.price = baseItemScaleAllProfit.basePrice * Math.Pow(baseItemScaleAllProfit.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfit / 13) + tempMaxSeedProfit) + 1);
+                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfit / 13) + tempMaxSeedProfit) + 1);
                     }
                     else
                     {
-                        strLoad.price = baseItemScaleAllProfit.basePrice * Math.Pow(baseItemScaleAllProfit.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfit / 13) + tempMaxSeedProfit) + 2);
+                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfit / 13) + tempMaxSeedProfit) + 2);
                     }
 
-                    // The value comes from the same level table as the gold item, indexed by the
-                    // seed tier (0 to 12).
-                    strLoad.value = baseItemScaleAllProfit.level[tempMaxSeedProfit];
+                    // The value comes from the seed item's own level table, indexed by the seed tier
+                    // (0 to 12).
+                    strLoad.value = baseScaleAllProfitsSeed.level[tempMaxSeedProfit];
                     strLoad.index = listGroundData.maxIndexScaleAllProfitSeed;
 
                     listGroundData.maxIndexScaleAllProfitSeed++;

@@ -310,6 +310,23 @@ public class ShopAndBoostTests : IDisposable
     }
 
     [Fact]
+    public void SeedShopOpensAfterItsAllProfitsRowsAreBoughtAndOffersTheNextSeedRow()
+    {
+        var gm = Farm();
+        gm.Seed = 1e12;
+        gm.OpenShopSeed();
+        for (int i = 0; i < 8; i++)
+        {
+            gm.itemShopItems[0].Buy();
+        }
+        gm.OpenShopSeed();
+        var next = gm.listGroundData.itemSeedList.Single(r => r.index == 10);
+        Assert.Equal(gm.baseScaleAllProfitsSeed.idTypeItem, next.idItem);
+        Assert.Equal(5 * Math.Pow(4, 12), next.price);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void GoldBoxByStoreIsRefusedUnpaid()
     {
         var gm = Farm();
