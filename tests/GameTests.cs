@@ -237,6 +237,10 @@ public class GameTests : IDisposable
         Assert.Equal(1, gm.dataConfig.indexDailyBonus);
         gm.ClampDaily();
         Assert.Equal(1, gm.dataConfig.indexDailyBonus);
+        gm.ShowDailyBonus();
+        string month = System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName(UnbiasedTime.Instance.Now().Month);
+        Assert.Equal(month + "!", gm.uIControl.txtMonth.text);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
