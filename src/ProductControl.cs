@@ -86,7 +86,7 @@ public class ProductControl : MonoBehaviour
             }
         }
         profit = baseProduct.baseProfit * Data.levelProduct * boots * Data.ScaleProfit * gm.ScaleAllProfit
-            * (1 + gm.Seed * gm.PowerSeedBonus / 100) * gm.scaleCloud * gm.scaleLoa * gm.scaleRainbow * gm.dataConfig.scaleProfitGem;
+            * (1 + gm.Seed * gm.PowerSeedBonus / 100) * gm.scaleCloud * gm.scaleLoa * gm.dataConfig.scaleProfitGem;
         txtLevel.text = "Lv " + Data.levelProduct;
         txtProfit.text = gm.GetTextUnit(profit);
         gm.ShowProfitsPerSeconds();
@@ -96,7 +96,7 @@ public class ProductControl : MonoBehaviour
     {
         if (baseProduct != null)
         {
-            coolDown = baseProduct.coolDown * (100 - GameManager.Instance.CutAllTime) / 100;
+            coolDown = baseProduct.coolDown * (100 - GameManager.Instance.CutAllTime) / 100 / (float)GameManager.Instance.scaleRainbow;
         }
     }
 

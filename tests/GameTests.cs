@@ -391,4 +391,17 @@ public class ShopAndBoostTests : IDisposable
         Assert.Equal(1, gm.scaleCloud);
         Assert.False(gm.uIControl.rainCountObj.activeSelf);
     }
+
+    [Fact]
+    public void RainbowMakesAPlotPayThreeTimesAsOftenUntilItsCountdownEnds()
+    {
+        var gm = Farm();
+        gm.listGroundData.data[0].isAuto = true;
+        double perSecond = gm.productControl[0].GetProfitPerSeconds();
+        Assert.True(perSecond > 0);
+        gm.ShowRainBow();
+        Assert.Equal(3 * perSecond, gm.productControl[0].GetProfitPerSeconds(), 6);
+        Engine.Wait(24 * 3600 + 3);
+        Assert.Equal(perSecond, gm.productControl[0].GetProfitPerSeconds(), 6);
+    }
 }
