@@ -1,7 +1,8 @@
 /*
  * Console host example: does Unity's part only. It builds the scene, runs Awake and Start, then
  * reads commands from stdin:
- *   click <object> <method> [arg]   calls a public method on a component of that GameObject
+ *   click <object> <method> [arg]   calls a public method on a component of that GameObject;
+ *                                   an arg for a GameObject parameter names a scene object
  *   tap <object>                    calls its OnMouseDown / pointer handler
  *   wait <seconds>                  advances the clock, running Update and due coroutines
  *   show                            prints every active Text label and the main figures
@@ -60,7 +61,8 @@ public static class Program
         {
             var m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
             if (m == null) continue;
-            var args = arg == null ? new object[0] : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
+            var type = m.GetParameters().Select(x => x.ParameterType).FirstOrDefault();
+            var args = arg == null ? new object[0] : new[] { type == typeof(GameObject) ? Find(arg) : Convert.ChangeType(arg, type, CultureInfo.InvariantCulture) };
             m.Invoke(c, args);
             return "clicked " + go.name + "." + method + (arg == null ? "" : "(" + arg + ")");
         }
