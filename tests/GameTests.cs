@@ -314,7 +314,7 @@ public class ShopAndBoostTests : IDisposable
     }
 
     [Fact]
-    public void SeedShopOpensAfterItsAllProfitsRowsAreBoughtAndOffersTheNextSeedRow()
+    public void SeedShopOpensAfterItsOneOffRowsAreBoughtAndOffersTheNextSeedRow()
     {
         var gm = Farm();
         gm.Seed = 1e12;
@@ -327,6 +327,12 @@ public class ShopAndBoostTests : IDisposable
         var next = gm.listGroundData.itemSeedList.Single(r => r.index == 10);
         Assert.Equal(gm.baseScaleAllProfitsSeed.idTypeItem, next.idItem);
         Assert.Equal(5 * Math.Pow(4, 12), next.price);
+        for (int i = 0; i < 20 && gm.listGroundData.itemSeedList.Any(r => r.idItem != next.idItem); i++)
+        {
+            gm.itemShopItems[0].Buy();
+        }
+        Assert.All(gm.listGroundData.itemSeedList, r => Assert.Equal(next.idItem, r.idItem));
+        gm.OpenShopSeed();
         Assert.Empty(Engine.Errors);
     }
 
