@@ -318,9 +318,9 @@ public partial class GameManager : MonoBehaviour
                             {
                                 productControl[1].OnClickLock();
                                 dataConfig.indexTur = 4;
-                                listGroundData.profit = value + 500;
-                                uIControl.ProfitTxt.text = GetTextUnit(value + 500);
-                                uIControl.ProfitinShopTxt.text = GetTextUnit(value + 500);
+                                listGroundData.profit = Profit + 500;
+                                uIControl.ProfitTxt.text = GetTextUnit(Profit);
+                                uIControl.ProfitinShopTxt.text = GetTextUnit(Profit);
                                 StartCoroutine(runInitCoin());
                                 uIControl.animNV1.Play("out");
                                 uIControl.missionTxt.text = "Collect 1000 Gold. Remember to Upgrade!\nReward : 1000 gold";
@@ -373,9 +373,9 @@ public partial class GameManager : MonoBehaviour
                                     itemShopNormal[0].Buy();
                                     dataConfig.indexTur = 6;
                                     audioControl.misionSource.Play();
-                                    listGroundData.profit = value + 50000;
-                                    uIControl.ProfitTxt.text = GetTextUnit(value + 50000);
-                                    uIControl.ProfitinShopTxt.text = GetTextUnit(value + 50000);
+                                    listGroundData.profit = Profit + 50000;
+                                    uIControl.ProfitTxt.text = GetTextUnit(Profit);
+                                    uIControl.ProfitinShopTxt.text = GetTextUnit(Profit);
                                     StartCoroutine(runInitCoin());
                                     uIControl.animNV2.Play("out");
                                     uIControl.missionTxt.text = "Active the watering\nReward : 50.K gold";
@@ -402,9 +402,9 @@ public partial class GameManager : MonoBehaviour
                             uIControl.buttonTur.Init(uIControl.btnHighObj.transform, () =>
                             {
                                 uIControl.animNV2.Play("out");
-                                listGroundData.profit = value + 20000000;
-                                uIControl.ProfitTxt.text = GetTextUnit(value + 20000000);
-                                uIControl.ProfitinShopTxt.text = GetTextUnit(value + 20000000);
+                                listGroundData.profit = Profit + 20000000;
+                                uIControl.ProfitTxt.text = GetTextUnit(Profit);
+                                uIControl.ProfitinShopTxt.text = GetTextUnit(Profit);
                                 StartCoroutine(runInitCoin());
                                 audioControl.misionSource.Play();
                             uIControl.missionTxt.text = "Unlock plot 5 !\nReward : 1.56B gold";
@@ -424,9 +424,9 @@ public partial class GameManager : MonoBehaviour
                             {
                                 productControl[4].OnClickLock();
                                 dataConfig.indexTur = 10;
-                                listGroundData.profit = value + 1560000000;
-                                uIControl.ProfitTxt.text = GetTextUnit(value + 1560000000);
-                                uIControl.ProfitinShopTxt.text = GetTextUnit(value + 1560000000);
+                                listGroundData.profit = Profit + 1560000000;
+                                uIControl.ProfitTxt.text = GetTextUnit(Profit);
+                                uIControl.ProfitinShopTxt.text = GetTextUnit(Profit);
                                 StartCoroutine(runInitCoin());
                                 uIControl.missionTxt.text = "Unlock plot 6 !";
                                 uIControl.txtMissionAnim.Play();

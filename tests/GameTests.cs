@@ -133,6 +133,38 @@ public class GameTests : IDisposable
         Assert.Equal(60, gm.Profit);
     }
 
+    [Fact]
+    public void TutorialPointerRewardsAddToTheGoldHeldAtTheTap()
+    {
+        var gm = Planted();
+        gm.Profit = 10;
+        gm.listGroundData.data[0].levelProduct = 5;
+        gm.Profit = 50;
+        gm.Profit = 150;
+        gm.UpGradeButton();
+        gm.Profit = 120;
+        gm.uIControl.buttonTur.Click();
+        Assert.Equal(4, gm.dataConfig.indexTur);
+        Assert.Equal(620, gm.Profit);
+
+        gm.UpGradeButton();
+        gm.Profit = 1000;
+        gm.uIControl.buttonTur.Click();
+        double price = gm.listGroundData.structItemList.First(r => r.idItem == gm.baseItemAuto.idTypeItem && r.index == 0).price;
+        gm.uIControl.buttonTur.Click();
+        Assert.Equal(6, gm.dataConfig.indexTur);
+        Assert.True(gm.listGroundData.data[0].isAuto);
+        Assert.Equal(2000 - price + 50000, gm.Profit, 6);
+
+        gm.dataConfig.indexTur = 9;
+        gm.Profit = gm.priceUnlock[4] + 1;
+        gm.UpGradeButton();
+        gm.Profit = 7;
+        gm.uIControl.buttonTur.Click();
+        Assert.Equal(10, gm.dataConfig.indexTur);
+        Assert.Equal(1560000007, gm.Profit);
+    }
+
     static void Program_Tap(Component c)
     {
         Engine.FindMethod(c.GetType(), "OnMouseDown", 0).Invoke(c, null);
