@@ -127,24 +127,24 @@ public partial class GameManager : MonoBehaviour
                     StructItemList strLoad = new StructItemList();
 
                     // The tier cycles every 13 purchases of the seed counter; the exponent is 14
-                    // times (gold counter maxIndexScaleAllProfit / 13, integer division) plus the
-                    // tier, plus 1 for tiers 6 to 9 and plus 2 for tiers 10 to 12.
+                    // times (seed counter / 13, integer division) plus the tier, plus 1 for tiers
+                    // 6 to 9 and plus 2 for tiers 10 to 12.
                     int tempMaxSeedProfit = listGroundData.maxIndexScaleAllProfitSeed % 13;
                     strLoad.idItem = baseScaleAllProfitsSeed.idTypeItem;
                     strLoad.state = BaseItem.State.seed;
                     if (tempMaxSeedProfit < 6)
                     {
-                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfit / 13) + tempMaxSeedProfit));
+                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfitSeed / 13) + tempMaxSeedProfit));
                     }
                     else if (tempMaxSeedProfit >= 6 && tempMaxSeedProfit < 10)
                     {
-                        // Worked example: seed counter 7 and gold counter 30 give tier 7 and 14*2
-                        // + 7 + 1 = 36, so the price is basePrice * scaleValue^36.
-                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfit / 13) + tempMaxSeedProfit) + 1);
+                        // Worked example: seed counter 33 gives tier 7 and 14*2 + 7 + 1 = 36, so
+                        // the price is basePrice * scaleValue^36.
+                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfitSeed / 13) + tempMaxSeedProfit) + 1);
                     }
                     else
                     {
-                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfit / 13) + tempMaxSeedProfit) + 2);
+                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfitSeed / 13) + tempMaxSeedProfit) + 2);
                     }
 
                     // The value comes from the seed item's own level table, indexed by the seed tier

@@ -342,6 +342,8 @@ public class ShopAndBoostTests : IDisposable
         }
         Assert.Equal(scale * 16, gm.ScaleAllProfit);
         Assert.Equal(14, gm.listGroundData.maxIndexScaleAllProfitSeed);
+        var seed = gm.baseScaleAllProfitsSeed;
+        Assert.Equal(seed.basePrice * Math.Pow(seed.scaleValue, 14), gm.listGroundData.itemSeedList.Single(r => r.idItem == seed.idTypeItem && r.index == 13).price);
         Assert.Empty(Engine.Errors);
     }
 
