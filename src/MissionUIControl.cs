@@ -27,8 +27,8 @@ public class MissionUIControl : MonoBehaviour
     public Text txtTime;
     public Text txtDes;
     /// <summary>
-    /// Time left until the slot resets. It starts as zero, so a reset time that has already passed
-    /// creates the mission on the first Init.
+    /// Time left until the slot resets. It starts as zero and goes back to zero when the countdown
+    /// stops, so a reset time that has already passed creates the mission on the next Init.
     /// </summary>
     System.TimeSpan count;
 
@@ -52,8 +52,8 @@ public class MissionUIControl : MonoBehaviour
         // a locked countdown card.
         if (GameManager.Instance.dataConfig.listMission[index].baseMission == 100)
         {
-            // When the reset time has passed, a new mission is created only if count has also run
-            // out, and no locked card is drawn in this branch.
+            // When the reset time has passed, a new mission is created unless a running countdown
+            // is about to create it, and no locked card is drawn in this branch.
             if (System.DateTime.Compare(GameManager.Instance.ReadTimestamp(GameManager.Instance.dataConfig.listMission[index].timeReset), UnbiasedTime.Instance.Now()) <= 0)
             {
                 if(count <= System.TimeSpan.Zero)
@@ -81,6 +81,7 @@ public class MissionUIControl : MonoBehaviour
                 txtRxp.text = "?";
                 imgAvatar.sprite = NotGoal;
                 imgAvatar.SetNativeSize();
+                StopCoroutine("CoolDown");
                 StartCoroutine("CoolDown");
             }
             reset.SetActive(false);
@@ -159,12 +160,13 @@ public class MissionUIControl : MonoBehaviour
         GameManager.Instance.ResetMission(index);
     }
     /// <summary>
-    /// Stops the countdown. StopCoroutine by name works here because CoolDown is always started
-    /// with its name string.
+    /// Stops the countdown and clears what was left of it. StopCoroutine by name works here
+    /// because CoolDown is always started with its name string.
     /// </summary>
     public void Close()
     {
         StopCoroutine("CoolDown");
+        count = System.TimeSpan.Zero;
     }
     private void OnDisable()
     {

@@ -232,6 +232,24 @@ public class GameTests : IDisposable
     }
 
     [Fact]
+    public void AMissionSlotCountsDownOnceAndAHiddenSlotGetsItsMissionWhenShownAfterItsTime()
+    {
+        var gm = Start();
+        var slot = gm.uIControl.missionUI[0];
+        slot.Init(0);
+        slot.Ress();
+        slot.Init(0);
+        Engine.Wait(4 * 3600 + 10);
+        Assert.Equal(100, gm.dataConfig.listMission[0].baseMission);
+
+        slot.gameObject.SetActive(false);
+        Engine.Wait(4 * 3600);
+        slot.gameObject.SetActive(true);
+        slot.Init(0);
+        Assert.NotEqual(100, gm.dataConfig.listMission[0].baseMission);
+    }
+
+    [Fact]
     public void UnpaidPurchaseGrantsNothingAndAPaidUnlockAllCommonUnlocksEveryCommon()
     {
         var gm = Start();
