@@ -51,11 +51,11 @@ public class SalePlant : MonoBehaviour
             panelShow.Add(panel[2]);
         }
         indexSale = 0;
-        // Dots at positions from panelShow.Count onward are set active, and those below it
+        // One dot for each page: dots below panelShow.Count are set active, and the rest
         // inactive.
         for (int i = 0; i < dot.Length; i++)
         {
-            if (i >= panelShow.Count)
+            if (i < panelShow.Count)
             {
                 dot[i].gameObject.SetActive(true);
             }
@@ -94,7 +94,7 @@ public class SalePlant : MonoBehaviour
 
     }
     /// <summary>
-    /// Moves back one page, stopping at 0; dot colours are left as they are.
+    /// Moves back one page, stopping at 0, then colours the dots as NextSale does.
     /// </summary>
     public void PreviewSale()
     {
@@ -103,11 +103,15 @@ public class SalePlant : MonoBehaviour
         {
             indexSale = 0;
         }
+        for (int i = 0; i < panelShow.Count; i++)
+        {
+            dot[i].color = i != indexSale ? new Color32(255, 255, 255, 255) : new Color32(0, 255, 107, 255);
+        }
         setSale();
     }
     /// <summary>
     /// Each case shows only the panel at its own position and hides the rest. On pages 0 to 2, Next
-    /// appears while the list holds at least indexSale + 1 panels, and Previous appears on every
+    /// appears while the list holds a panel after indexSale, and Previous appears on every
     /// page but the first.
     /// </summary>
     private void setSale()
@@ -115,7 +119,7 @@ public class SalePlant : MonoBehaviour
         switch (indexSale)
         {
             case 0:
-                if (panelShow.Count >= 1)
+                if (panelShow.Count > 1)
                 {
                     btnNext.SetActive(true);
                     btnPreview.SetActive(false);
@@ -140,7 +144,7 @@ public class SalePlant : MonoBehaviour
 
 
             case 1:
-                if (panelShow.Count >= 2)
+                if (panelShow.Count > 2)
                 {
                     btnNext.SetActive(true);
                     btnPreview.SetActive(true);
@@ -163,7 +167,7 @@ public class SalePlant : MonoBehaviour
                 }
                 break;
             case 2:
-                if (panelShow.Count >= 3)
+                if (panelShow.Count > 3)
                 {
                     btnNext.SetActive(true);
                     btnPreview.SetActive(true);

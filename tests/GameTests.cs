@@ -389,6 +389,17 @@ public class ShopAndBoostTests : IDisposable
     }
 
     [Fact]
+    public void SalePlantShowsADotForEachBundleOnSale()
+    {
+        Farm();
+        var sale = Engine.Objects.Select(g => g.GetComponent<SalePlant>()).First(c => c != null);
+        sale.gameObject.SetActive(false);
+        sale.gameObject.SetActive(true);
+        Assert.Equal(3, sale.panelShow.Count);
+        Assert.All(sale.dot, d => Assert.True(d.gameObject.activeSelf));
+    }
+
+    [Fact]
     public void GoldBoxByStoreIsRefusedUnpaid()
     {
         var gm = Farm();
