@@ -121,7 +121,7 @@ public partial class GameManager : MonoBehaviour
             if (countRainbow.TotalSeconds > 1)
             {
                 timeCountRainBow = countRainbow;
-                uIControl.txtTimeRainBow.text = timeCountRainBow.Hours.ToString("00") + ":" + timeCountRainBow.Minutes.ToString("00") + ":" + timeCountRainBow.Seconds.ToString("00");
+                uIControl.txtTimeRainBow.text = ((int)timeCountRainBow.TotalHours).ToString("00") + ":" + timeCountRainBow.Minutes.ToString("00") + ":" + timeCountRainBow.Seconds.ToString("00");
                 StartCoroutine("CountDownRainBow");
                 if (!uIControl.txtTimeRainBow.gameObject.activeInHierarchy)
                 {

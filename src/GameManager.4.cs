@@ -749,7 +749,7 @@ public partial class GameManager : MonoBehaviour
         }
         else
         {
-            uIControl.txtTimeRainBow.text = timeCountRainBow.Hours.ToString("00") + ":" +
+            uIControl.txtTimeRainBow.text = ((int)timeCountRainBow.TotalHours).ToString("00") + ":" +
                                             timeCountRainBow.Minutes.ToString("00") + ":" +
                                             timeCountRainBow.Seconds.ToString("00");
             StartCoroutine("CountDownRainBow");

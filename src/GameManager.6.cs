@@ -937,7 +937,7 @@ public partial class GameManager : MonoBehaviour
             dataConfig.timeRainBow = WriteTimestamp(ReadTimestamp(dataConfig.timeRainBow) + new TimeSpan(24, 0, 0));
         }
         uIControl.txtTimeRainBow.gameObject.SetActive(true);
-        uIControl.txtTimeRainBow.text = timeCountRainBow.Hours.ToString("00")+":"+timeCountRainBow.Minutes.ToString("00")+":"+ timeCountRainBow.Seconds.ToString("00");
+        uIControl.txtTimeRainBow.text = ((int)timeCountRainBow.TotalHours).ToString("00")+":"+timeCountRainBow.Minutes.ToString("00")+":"+ timeCountRainBow.Seconds.ToString("00");
         if (!uIControl.txtTimeRainBow.gameObject.activeInHierarchy)
         {
             uIControl.txtTimeRainBow.gameObject.SetActive(true);

@@ -683,7 +683,7 @@ public partial class GameManager : MonoBehaviour
                         if (tmpTimeCount.TotalSeconds > 1)
                         {
                             timeCountRainBow = tmpTimeCount;
-                            uIControl.txtTimeRainBow.text = timeCountRainBow.Hours.ToString("00") + ":" + timeCountRainBow.Minutes.ToString("00") + ":" + timeCountRainBow.Seconds.ToString("00");
+                            uIControl.txtTimeRainBow.text = ((int)timeCountRainBow.TotalHours).ToString("00") + ":" + timeCountRainBow.Minutes.ToString("00") + ":" + timeCountRainBow.Seconds.ToString("00");
                             StartCoroutine("CountDownRainBow");
                             if (!uIControl.txtTimeRainBow.gameObject.activeInHierarchy)
                             {
