@@ -213,11 +213,11 @@ public partial class GameManager : MonoBehaviour
                 break;
         }
 
-        // When dataConfig.x5Offline is set, this component's GameObject is activated before the
-        // tutorial pointer is armed.
+        // When dataConfig.x5Offline is set, the Drone is shown before the tutorial pointer is
+        // armed, as OutEndHarvest does.
         if (dataConfig.x5Offline)
         {
-            gameObject.SetActive(true);
+            Drone.gameObject.SetActive(true);
         }
 
         // Each case calls buttonTur.Init with a target transform and an Action. Callbacks that
