@@ -266,13 +266,12 @@ public partial class GameManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Shows the daily-bonus red dot when nothing has been claimed yet or the day of the month
-    /// differs from the last claim. Only the Day field is compared, so the month and year of the
-    /// claim play no part.
+    /// Shows the daily-bonus red dot when nothing has been claimed yet or the date differs from
+    /// the last claim.
     /// </summary>
     public void CheckRedDaily()
     {
-        if (this.dataConfig.timeDailybonus == string.Empty || UnbiasedTime.Instance.Now().Day != this.ReadTimestamp(this.dataConfig.timeDailybonus).Day)
+        if (this.dataConfig.timeDailybonus == string.Empty || UnbiasedTime.Instance.Now().Date != this.ReadTimestamp(this.dataConfig.timeDailybonus).Date)
         {
             if (!this.uIControl.notiRedDailyBonus.activeSelf)
             {
@@ -334,7 +333,7 @@ public partial class GameManager : MonoBehaviour
             }
             // The claim button turns on only when today is unclaimed and a reward is left. An
             // index of 24 or above means the whole month has been claimed.
-            if (this.dataConfig.timeDailybonus == string.Empty || UnbiasedTime.Instance.Now().Day != this.ReadTimestamp(this.dataConfig.timeDailybonus).Day)
+            if (this.dataConfig.timeDailybonus == string.Empty || UnbiasedTime.Instance.Now().Date != this.ReadTimestamp(this.dataConfig.timeDailybonus).Date)
             {
                 if (this.dataConfig.indexDailyBonus <= 23)
                 {
@@ -353,7 +352,7 @@ public partial class GameManager : MonoBehaviour
 
         // OpenDaily is set here and read on later calls, so the rebuild does not repeat on every
         // open within one day.
-        if (!OpenDaily || (OpenDaily && (this.dataConfig.timeDailybonus == string.Empty || UnbiasedTime.Instance.Now().Day != this.ReadTimestamp(this.dataConfig.timeDailybonus).Day)))
+        if (!OpenDaily || (OpenDaily && (this.dataConfig.timeDailybonus == string.Empty || UnbiasedTime.Instance.Now().Date != this.ReadTimestamp(this.dataConfig.timeDailybonus).Date)))
         {
             OpenDaily = true;
             // Months 1 to 12 map to English names; the default branch leaves the previous text in
@@ -429,7 +428,7 @@ public partial class GameManager : MonoBehaviour
                     // When today is unclaimed, slot indexDailyBonus holds today's reward and the
                     // tomorrow marker goes on the next slot; index 5 puts it on slot 6. At index
                     // 22 or more the marker is hidden.
-                    if (dataConfig.timeDailybonus == string.Empty || UnbiasedTime.Instance.Now().Day != this.ReadTimestamp(this.dataConfig.timeDailybonus).Day)
+                    if (dataConfig.timeDailybonus == string.Empty || UnbiasedTime.Instance.Now().Date != this.ReadTimestamp(this.dataConfig.timeDailybonus).Date)
                     {
                         if (dataConfig.indexDailyBonus >= 22)
                         {
@@ -538,14 +537,14 @@ public partial class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Claims today's reward when nothing has been claimed on this day of the month and a slot from
+    /// Claims today's reward when nothing has been claimed on this date and a slot from
     /// 0 to 23 remains. It marks the slot, turns off the claim button and stamps the claim time,
     /// then applies the reward for the current index and advances the index. A second call on the
     /// same day does nothing.
     /// </summary>
     public void ClampDaily()
     {
-        if (this.dataConfig.timeDailybonus == string.Empty || UnbiasedTime.Instance.Now().Day != this.ReadTimestamp(this.dataConfig.timeDailybonus).Day)
+        if (this.dataConfig.timeDailybonus == string.Empty || UnbiasedTime.Instance.Now().Date != this.ReadTimestamp(this.dataConfig.timeDailybonus).Date)
         {
             if (this.dataConfig.indexDailyBonus <= 23)
             {
