@@ -289,7 +289,10 @@ public partial class GameManager : MonoBehaviour
                 switch (dataConfig.indexSale)
                 {
                     case 2:
-                        dataConfig.idProfitsSale = (listLock[UnityEngine.Random.Range(0, listLock.Count)]).idProduct;
+                        if (listLock.Count > 0)
+                        {
+                            dataConfig.idProfitsSale = (listLock[UnityEngine.Random.Range(0, listLock.Count)]).idProduct;
+                        }
                         break;
                     // Tier roll: legendary with chance 1/4. Otherwise rare with 3/4 × 1/3 = 1/4.
                     // Otherwise common or uncommon by a coin flip, 3/4 × 2/3 × 1/2 = 1/4 each. All
@@ -736,7 +739,10 @@ public partial class GameManager : MonoBehaviour
                 switch (dataConfig.indexSale)
                 {
                     case 2:
-                        dataConfig.idProfitsSale = (listLock[UnityEngine.Random.Range(0, listLock.Count)]).idProduct;
+                        if (listLock.Count > 0)
+                        {
+                            dataConfig.idProfitsSale = (listLock[UnityEngine.Random.Range(0, listLock.Count)]).idProduct;
+                        }
                         break;
                     case 5:
                         if (UnityEngine.Random.Range(0, 4) == 0)
@@ -1132,7 +1138,10 @@ public partial class GameManager : MonoBehaviour
         switch (dataConfig.indexSale)
         {
             case 2:
-                dataConfig.idProfitsSale = (listLock[UnityEngine.Random.Range(0, listLock.Count)]).idProduct;
+                if (listLock.Count > 0)
+                {
+                    dataConfig.idProfitsSale = (listLock[UnityEngine.Random.Range(0, listLock.Count)]).idProduct;
+                }
                 break;
             case 5:
                 if (UnityEngine.Random.Range(0, 4) == 0)
