@@ -21,7 +21,7 @@ public partial class GameManager : MonoBehaviour
         {
             ThungRac[PlayerPrefs.GetInt("trash")].gameObject.SetActive(true);
         }
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Seed = Seed;
         PowerSeedBonus = PowerSeedBonus;
 
@@ -72,7 +72,7 @@ public partial class GameManager : MonoBehaviour
             }
             else
             {
-                timeCountCloud = new TimeSpan(0);
+                timeCountCloud = TimeSpan.Zero;
                 uIControl.rainCountObj.SetActive(false);
                 uIControl.rainCountObjOnAsk.SetActive(false);
                 maybom.active = false;
@@ -108,7 +108,7 @@ public partial class GameManager : MonoBehaviour
             }
             else
             {
-                timeCountLoa = new TimeSpan(0);
+                timeCountLoa = TimeSpan.Zero;
                 uIControl.loaCountObj.SetActive(false);
                 uIControl.loaCountObjAsk.SetActive(false);
                 loaTivi.loaBat = false;
@@ -132,7 +132,7 @@ public partial class GameManager : MonoBehaviour
             }
             else
             {
-                timeCountRainBow = new TimeSpan(0);
+                timeCountRainBow = TimeSpan.Zero;
                 if (uIControl.txtTimeRainBow.gameObject.activeInHierarchy)
                 {
                     uIControl.txtTimeRainBow.gameObject.SetActive(false);
@@ -156,7 +156,7 @@ public partial class GameManager : MonoBehaviour
             }
             else
             {
-                timeCountThungRac = new TimeSpan(0);
+                timeCountThungRac = TimeSpan.Zero;
                 uIControl.timeThungRactxt.gameObject.SetActive(false);
                 ThungRac[PlayerPrefs.GetInt("trash")].anim.Play("Idle");
                 ThungRac[PlayerPrefs.GetInt("trash")].anim.SetInteger("type", 1);

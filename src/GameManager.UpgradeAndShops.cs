@@ -1044,19 +1044,19 @@ public partial class GameManager : MonoBehaviour
         {
             if(dataConfig.x5Offline == false)
             {
-                cowNull.SetActive(false); ;
+                cowNull.SetActive(false);
                 cowX5.SetActive(true);
             }
             else
             {
                 if (dataConfig.x5Offline)
                 {
-                    cowNull.SetActive(false); ;
+                    cowNull.SetActive(false);
                     cowX5.SetActive(false);
                 }
                 else
                 {
-                    cowNull.SetActive(false); ;
+                    cowNull.SetActive(false);
                     cowX5.SetActive(true);
                 }
             }
