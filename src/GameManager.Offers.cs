@@ -378,8 +378,8 @@ public partial class GameManager : MonoBehaviour
                 case 1:
                     if (sale1Scripts == null)
                     {
-                        GameObject sale0InScreen = Instantiate(sale1, uIControl.transform);
-                        sale1Scripts = sale0InScreen.GetComponent<Sale1>();
+                        GameObject sale1InScreen = Instantiate(sale1, uIControl.transform);
+                        sale1Scripts = sale1InScreen.GetComponent<Sale1>();
                     }
 
                     sale1Scripts.Init();
@@ -388,8 +388,8 @@ public partial class GameManager : MonoBehaviour
                 case 2:
                     if (sale2Scripts == null)
                     {
-                        GameObject sale0InScreen = Instantiate(sale2, uIControl.transform);
-                        sale2Scripts = sale0InScreen.GetComponent<Sale2>();
+                        GameObject sale2InScreen = Instantiate(sale2, uIControl.transform);
+                        sale2Scripts = sale2InScreen.GetComponent<Sale2>();
                     }
 
                     // Product-bound offers receive idProfitsSale, which must already have been
@@ -402,8 +402,8 @@ public partial class GameManager : MonoBehaviour
                 case 3:
                     if (sale3Scripts == null)
                     {
-                        GameObject sale0InScreen = Instantiate(sale3, uIControl.transform);
-                        sale3Scripts = sale0InScreen.GetComponent<Sale3>();
+                        GameObject sale3InScreen = Instantiate(sale3, uIControl.transform);
+                        sale3Scripts = sale3InScreen.GetComponent<Sale3>();
                     }
 
                     sale3Scripts.Init();
@@ -413,8 +413,8 @@ public partial class GameManager : MonoBehaviour
                 case 4:
                     if (sale4Scripts == null)
                     {
-                        GameObject sale0InScreen = Instantiate(sale4, uIControl.transform);
-                        sale4Scripts = sale0InScreen.GetComponent<Sale4>();
+                        GameObject sale4InScreen = Instantiate(sale4, uIControl.transform);
+                        sale4Scripts = sale4InScreen.GetComponent<Sale4>();
                     }
 
                     sale4Scripts.Init();
@@ -423,8 +423,8 @@ public partial class GameManager : MonoBehaviour
                 case 5:
                     if (sale5Scripts == null)
                     {
-                        GameObject sale0InScreen = Instantiate(sale5, uIControl.transform);
-                        sale5Scripts = sale0InScreen.GetComponent<Sale5>();
+                        GameObject sale5InScreen = Instantiate(sale5, uIControl.transform);
+                        sale5Scripts = sale5InScreen.GetComponent<Sale5>();
                     }
 
                     sale5Scripts.Init(dataConfig.idProfitsSale);
@@ -433,8 +433,8 @@ public partial class GameManager : MonoBehaviour
                 case 6:
                     if (sale6Scripts == null)
                     {
-                        GameObject sale0InScreen = Instantiate(sale6, uIControl.transform);
-                        sale6Scripts = sale0InScreen.GetComponent<Sale6>();
+                        GameObject sale6InScreen = Instantiate(sale6, uIControl.transform);
+                        sale6Scripts = sale6InScreen.GetComponent<Sale6>();
                     }
 
                     sale6Scripts.Init();
@@ -822,8 +822,8 @@ public partial class GameManager : MonoBehaviour
             case 1:
                 if (sale1Scripts == null)
                 {
-                    GameObject sale0InScreen = Instantiate(sale1, uIControl.transform);
-                    sale1Scripts = sale0InScreen.GetComponent<Sale1>();
+                    GameObject sale1InScreen = Instantiate(sale1, uIControl.transform);
+                    sale1Scripts = sale1InScreen.GetComponent<Sale1>();
                 }
 
                 sale1Scripts.Init();
@@ -833,8 +833,8 @@ public partial class GameManager : MonoBehaviour
             case 2:
                 if (sale2Scripts == null)
                 {
-                    GameObject sale0InScreen = Instantiate(sale2, uIControl.transform);
-                    sale2Scripts = sale0InScreen.GetComponent<Sale2>();
+                    GameObject sale2InScreen = Instantiate(sale2, uIControl.transform);
+                    sale2Scripts = sale2InScreen.GetComponent<Sale2>();
                 }
 
                 sale2Scripts.Init(dataConfig.idProfitsSale);
@@ -845,8 +845,8 @@ public partial class GameManager : MonoBehaviour
             case 3:
                 if (sale3Scripts == null)
                 {
-                    GameObject sale0InScreen = Instantiate(sale3, uIControl.transform);
-                    sale3Scripts = sale0InScreen.GetComponent<Sale3>();
+                    GameObject sale3InScreen = Instantiate(sale3, uIControl.transform);
+                    sale3Scripts = sale3InScreen.GetComponent<Sale3>();
                 }
 
                 sale3Scripts.Init();
@@ -857,8 +857,8 @@ public partial class GameManager : MonoBehaviour
             case 4:
                 if (sale4Scripts == null)
                 {
-                    GameObject sale0InScreen = Instantiate(sale4, uIControl.transform);
-                    sale4Scripts = sale0InScreen.GetComponent<Sale4>();
+                    GameObject sale4InScreen = Instantiate(sale4, uIControl.transform);
+                    sale4Scripts = sale4InScreen.GetComponent<Sale4>();
                 }
 
                 sale4Scripts.Init();
@@ -868,8 +868,8 @@ public partial class GameManager : MonoBehaviour
             case 5:
                 if (sale5Scripts == null)
                 {
-                    GameObject sale0InScreen = Instantiate(sale5, uIControl.transform);
-                    sale5Scripts = sale0InScreen.GetComponent<Sale5>();
+                    GameObject sale5InScreen = Instantiate(sale5, uIControl.transform);
+                    sale5Scripts = sale5InScreen.GetComponent<Sale5>();
                 }
 
                 sale5Scripts.Init(dataConfig.idProfitsSale);
@@ -879,8 +879,8 @@ public partial class GameManager : MonoBehaviour
             case 6:
                 if (sale6Scripts == null)
                 {
-                    GameObject sale0InScreen = Instantiate(sale6, uIControl.transform);
-                    sale6Scripts = sale0InScreen.GetComponent<Sale6>();
+                    GameObject sale6InScreen = Instantiate(sale6, uIControl.transform);
+                    sale6Scripts = sale6InScreen.GetComponent<Sale6>();
                 }
 
                 sale6Scripts.Init();

@@ -911,7 +911,7 @@ public partial class GameManager : MonoBehaviour
     public void LogEventReset()
     {
         LogUserProPerties();
-        Parameter[] LeaderboardParameters =
+        Parameter[] Parameters =
  {
   new Parameter("player_level", dataConfig.level.ToString()),
             new Parameter("played_time",listGroundData.timeOpen.ToString()),
@@ -925,7 +925,7 @@ public partial class GameManager : MonoBehaviour
 
         FirebaseAnalytics.LogEvent(
           "reset",
-          LeaderboardParameters);
+          Parameters);
     }
 
     /// <summary>

@@ -65,11 +65,11 @@ public partial class GameManager : MonoBehaviour
                     // The price tier cycles every 25 purchases; for example, counter 27 gives tier
                     // 2, price basePrice * scaleValue^2 and value level[2]; level must therefore
                     // hold at least 25 entries.
-                    int tempMaxGoldProfit = listGroundData.maxIndexScaleAllProfit % 25;
+                    int goldTier = listGroundData.maxIndexScaleAllProfit % 25;
                     strLoad.idItem = baseItemScaleAllProfit.idTypeItem;
                     strLoad.state = BaseItem.State.gold;
-                    strLoad.price = baseItemScaleAllProfit.basePrice * Math.Pow(baseItemScaleAllProfit.scaleValue, tempMaxGoldProfit);
-                    strLoad.value = baseItemScaleAllProfit.level[tempMaxGoldProfit];
+                    strLoad.price = baseItemScaleAllProfit.basePrice * Math.Pow(baseItemScaleAllProfit.scaleValue, goldTier);
+                    strLoad.value = baseItemScaleAllProfit.level[goldTier];
                     // The new item takes the counter's value from before the increment, so each
                     // queued item gets a distinct index.
                     strLoad.index = listGroundData.maxIndexScaleAllProfit;
@@ -129,27 +129,27 @@ public partial class GameManager : MonoBehaviour
                     // The tier cycles every 13 purchases of the seed counter; the exponent is 14
                     // times (seed counter / 13, integer division) plus the tier, plus 1 for tiers
                     // 6 to 9 and plus 2 for tiers 10 to 12.
-                    int tempMaxSeedProfit = listGroundData.maxIndexScaleAllProfitSeed % 13;
+                    int seedTier = listGroundData.maxIndexScaleAllProfitSeed % 13;
                     strLoad.idItem = baseScaleAllProfitsSeed.idTypeItem;
                     strLoad.state = BaseItem.State.seed;
-                    if (tempMaxSeedProfit < 6)
+                    if (seedTier < 6)
                     {
-                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfitSeed / 13) + tempMaxSeedProfit));
+                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfitSeed / 13) + seedTier));
                     }
-                    else if (tempMaxSeedProfit >= 6 && tempMaxSeedProfit < 10)
+                    else if (seedTier >= 6 && seedTier < 10)
                     {
                         // Worked example: seed counter 33 gives tier 7 and 14*2 + 7 + 1 = 36, so
                         // the price is basePrice * scaleValue^36.
-                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfitSeed / 13) + tempMaxSeedProfit) + 1);
+                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfitSeed / 13) + seedTier) + 1);
                     }
                     else
                     {
-                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfitSeed / 13) + tempMaxSeedProfit) + 2);
+                        strLoad.price = baseScaleAllProfitsSeed.basePrice * Math.Pow(baseScaleAllProfitsSeed.scaleValue, (14 * (listGroundData.maxIndexScaleAllProfitSeed / 13) + seedTier) + 2);
                     }
 
                     // The value comes from the seed item's own level table, indexed by the seed tier
                     // (0 to 12).
-                    strLoad.value = baseScaleAllProfitsSeed.level[tempMaxSeedProfit];
+                    strLoad.value = baseScaleAllProfitsSeed.level[seedTier];
                     strLoad.index = listGroundData.maxIndexScaleAllProfitSeed;
 
                     listGroundData.maxIndexScaleAllProfitSeed++;
@@ -467,16 +467,16 @@ public partial class GameManager : MonoBehaviour
     /// </summary>
     IEnumerator countdownHarvest()
     {
-        var pastTime = ReadTimestamp(dataConfig.timeHarvest).Subtract(UnbiasedTime.Instance.Now());
+        var timeLeft = ReadTimestamp(dataConfig.timeHarvest).Subtract(UnbiasedTime.Instance.Now());
         // Only the Hours, Minutes and Seconds components are shown, for example "Open Market After
         // : 5h3m9s"; whole days are not shown.
-        uIControl.timeHarvestTxt.text = "Open Market After : " + pastTime.Hours + "h" + pastTime.Minutes + "m" + pastTime.Seconds+ "s";
+        uIControl.timeHarvestTxt.text = "Open Market After : " + timeLeft.Hours + "h" + timeLeft.Minutes + "m" + timeLeft.Seconds+ "s";
         uIControl.timeHarvestTxt.gameObject.SetActive(true);
-        while (pastTime.TotalSeconds > 0)
+        while (timeLeft.TotalSeconds > 0)
         {
             yield return new WaitForSeconds(1);
-            pastTime = pastTime.Subtract(oneSeconds);
-            uIControl.timeHarvestTxt.text = "Open Market After : " + pastTime.Hours + "h" + pastTime.Minutes + "m" + pastTime.Seconds+ "s";
+            timeLeft = timeLeft.Subtract(oneSeconds);
+            uIControl.timeHarvestTxt.text = "Open Market After : " + timeLeft.Hours + "h" + timeLeft.Minutes + "m" + timeLeft.Seconds+ "s";
         }
         uIControl.timeHarvestTxt.gameObject.SetActive(false);
     }
@@ -717,13 +717,13 @@ public partial class GameManager : MonoBehaviour
     {
         AdsControl.Instance.showAdsRewarded(() =>
         {
-            double interestRate = 0;
+            double extraProfit = 0;
             for (int i = 0; i < productControl.Length; i++)
             {
-                interestRate += productControl[i].SetDoubleAds();
+                extraProfit += productControl[i].SetDoubleAds();
             }
             ShowAds = false;
-            getOffline.EndAds(interestRate);
+            getOffline.EndAds(extraProfit);
         }, AdType.__2xIncomeAds);
     }
     /// <summary>

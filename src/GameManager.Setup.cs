@@ -216,10 +216,10 @@ public partial class GameManager : MonoBehaviour
             // later places the product in listLock.
             for (int i = 0; i < baseProducts.Length; i++)
             {
-                DataZiggProduct dataZiggProducts = new DataZiggProduct();
-                dataZiggProducts.idProduct = baseProducts[i].idProduct;
-                dataZiggProducts.index = 0;
-                dataConfig.dataZiggProducts.Add(dataZiggProducts);  
+                DataZiggProduct dataZiggProduct = new DataZiggProduct();
+                dataZiggProduct.idProduct = baseProducts[i].idProduct;
+                dataZiggProduct.index = 0;
+                dataConfig.dataZiggProducts.Add(dataZiggProduct);  
             }
             for (int i = 0; i < baseDecoration.Length; i++)
             {
@@ -312,9 +312,9 @@ public partial class GameManager : MonoBehaviour
                     }
                     else
                     {
-                        DataZiggProduct dataZiggProducts1 = new DataZiggProduct();
-                        dataZiggProducts1.idProduct = baseProducts[j].idProduct;
-                        dataZiggProducts.Add(dataZiggProducts1);
+                        DataZiggProduct dataZiggProduct = new DataZiggProduct();
+                        dataZiggProduct.idProduct = baseProducts[j].idProduct;
+                        dataZiggProducts.Add(dataZiggProduct);
                     }
                 }
                 // The rebuilt list replaces the old one. Saved entries whose id no longer appears

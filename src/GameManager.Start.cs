@@ -16,7 +16,7 @@ public partial class GameManager : MonoBehaviour
 {
     private void Start()
     {
-        double timeDecrease = 0;
+        double secondsOffline = 0;
         if (dataConfig.indexTur > 5)
         {
             ThungRac[PlayerPrefs.GetInt("trash")].gameObject.SetActive(true);
@@ -31,15 +31,15 @@ public partial class GameManager : MonoBehaviour
 
             if (offlineTime.TotalSeconds < 6)
             {
-                timeDecrease = 0;
+                secondsOffline = 0;
             }
             else if (offlineTime.TotalHours > 8)
             {
-                timeDecrease = 28800;
+                secondsOffline = 28800;
             }
             else
             {
-                timeDecrease = offlineTime.TotalSeconds;
+                secondsOffline = offlineTime.TotalSeconds;
             }
         }
 
@@ -185,13 +185,13 @@ public partial class GameManager : MonoBehaviour
 
         if (!isReset)
         {
-            double multiGroundData = 0;
+            double totalProfitOffline = 0;
 
             for (int i = 0; i < listGroundData.data.Count; i++)
             {
                 if (listGroundData.data[i].levelProduct > 0)
                 {
-                    multiGroundData += productControl[i].Init(listGroundData.data[i].idProduct, timeDecrease*(dataConfig.x5Offline?5:1));
+                    totalProfitOffline += productControl[i].Init(listGroundData.data[i].idProduct, secondsOffline*(dataConfig.x5Offline?5:1));
                 }
                 else
                 {
@@ -200,15 +200,15 @@ public partial class GameManager : MonoBehaviour
                 productControl[i].transform.position = positionGround[i].position;
             }
 
-            if (multiGroundData > 0)
+            if (totalProfitOffline > 0)
             {
                 uIControl.gameplayObj.SetActive(false);
                 uIControl.obj.SetActive(false);
                 CloseAllPopUp();
 
-                getOffline.Init(multiGroundData);
-                dataConfig.timeOffline += multiGroundData;
-                listGroundData.timeOffline += multiGroundData;
+                getOffline.Init(totalProfitOffline);
+                dataConfig.timeOffline += totalProfitOffline;
+                listGroundData.timeOffline += totalProfitOffline;
                 dataConfig.countStartTime += 1;
                 listGroundData.timeOpen += 1;
                 LogEventOpenGame();
@@ -482,11 +482,11 @@ public partial class GameManager : MonoBehaviour
         timeSale = ReadTimestamp(dataConfig.timeShowSale).Add(new System.TimeSpan(2, 0, 0)).Subtract(UnbiasedTime.Instance.Now());
         for (int i = 0; i < listGameObjectDecoration.Length; i++)
         {
-            ListDecoration a = GetBaseDecoration(listGameObjectDecoration[i].name);
-            if (a.unlockDecoration == 2)
+            ListDecoration decoration = GetBaseDecoration(listGameObjectDecoration[i].name);
+            if (decoration.unlockDecoration == 2)
             {
                 listGameObjectDecoration[i].SetActive(true);
-                if (a.id == "tuong1" || a.id == "tuong2" || a.id == "tuong3")
+                if (decoration.id == "tuong1" || decoration.id == "tuong2" || decoration.id == "tuong3")
                 {
                     tuong.SetActive(false);
                 }

@@ -500,12 +500,12 @@ public partial class GameManager : MonoBehaviour
     {
         uIControl.txtScaleHarvest.text = "0%";
         yield return new WaitForSeconds(0.6f);
-        double x = 0;
+        double shownPercent = 0;
         for (int i = 0; i < 60; i++)
         {
             yield return new WaitForFixedUpdate();
-            x += Seed * 2 / 60;
-            uIControl.txtScaleHarvest.text = GetTextUnit(x) + "%";
+            shownPercent += Seed * 2 / 60;
+            uIControl.txtScaleHarvest.text = GetTextUnit(shownPercent) + "%";
             // InitSeed is called once per step with the third child of the label's parent, so it
             // runs 60 times per harvest.
             InitSeed(uIControl.txtScaleHarvest.transform.parent.GetChild(2));

@@ -200,12 +200,12 @@ public partial class GameManager : MonoBehaviour
     /// </summary>
     IEnumerator OutHigh()
     {
-        int cou = 20;
+        int secondsLeft = 20;
         for (int i = 0; i < 20; i++)
         {
             yield return new WaitForSeconds(1);
-            cou--;
-            uIControl.txtTimeHigh.text = cou + " s";
+            secondsLeft--;
+            uIControl.txtTimeHigh.text = secondsLeft + " s";
         }
         phaogiay.Play();
         //Tắt hiệu ứng nhà
@@ -268,12 +268,12 @@ public partial class GameManager : MonoBehaviour
     /// </summary>
     IEnumerator MoveCountHigh()
     {
-        double x = 0;
+        double shownProfit = 0;
         for (int i = 0; i < 30; i++)
         {
             yield return new WaitForFixedUpdate();
-            x += totalProfitHigh*dataConfig.scaleSun / 30;
-            uIControl.txtEndHigh.text = GetTextUnit(x);
+            shownProfit += totalProfitHigh*dataConfig.scaleSun / 30;
+            uIControl.txtEndHigh.text = GetTextUnit(shownProfit);
         }
         uIControl.txtEndHigh.text = GetTextUnit(totalProfitHigh * dataConfig.scaleSun);
         yield return new WaitForSeconds(1.5f);
