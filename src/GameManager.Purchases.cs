@@ -1050,18 +1050,18 @@ public partial class GameManager : MonoBehaviour
             obj.GetComponent<BoxFly>().Init(trs.position);
         }
     }
-    public void InitResetObj(Sprite spr, Vector3 pos, bool c = false)
+    public void InitResetObj(Sprite spr, Vector3 pos, bool countHarvest = false)
     {
         if (resetObjControls.Count > 0)
         {
-            // Passes the sprite, position and flag c to the effect, reusing the first listed
-            // instance when one exists.
-            resetObjControls[0].Init(spr, pos, c);
+            // Passes the sprite, position and flag countHarvest to the effect, reusing the first
+            // listed instance when one exists.
+            resetObjControls[0].Init(spr, pos, countHarvest);
         }
         else
         {
             GameObject obj = Instantiate(resetObjFly, this.transform);
-            obj.GetComponent<ResetObjControl>().Init(spr, pos, c);
+            obj.GetComponent<ResetObjControl>().Init(spr, pos, countHarvest);
         }
 
     }

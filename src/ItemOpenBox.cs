@@ -18,7 +18,7 @@ public class ItemOpenBox : MonoBehaviour
     /// <summary>
     /// Last computed paid price, kept as a double because it starts at 10^19 and grows from there.
     /// </summary>
-    double k;
+    double price;
     public void Init()
     {
         if (GameManager.Instance.CountFreeBox > 0)
@@ -38,9 +38,9 @@ public class ItemOpenBox : MonoBehaviour
         else
         {
             // Price is 10^19 × 3^countOpenBox; after 2 opened boxes, for example, it is 9 × 10^19.
-            k = System.Math.Pow(10, 19) * System.Math.Pow(3, GameManager.Instance.dataConfig.countOpenBox);
-            txtPrice.text = GameManager.Instance.GetTextUnit(k);
-            if (k <= GameManager.Instance.Profit)
+            price = System.Math.Pow(10, 19) * System.Math.Pow(3, GameManager.Instance.dataConfig.countOpenBox);
+            txtPrice.text = GameManager.Instance.GetTextUnit(price);
+            if (price <= GameManager.Instance.Profit)
             {
                 btImg.sprite = GameManager.Instance.uIControl.btShopSpr[0];
             }

@@ -1,6 +1,6 @@
 /*
  * Shows the gold-box button as free with the remaining count while CountGoldBox is above zero, and
- * otherwise at the fixed price held in k, moving the price text to suit each label.
+ * otherwise at its fixed price, moving the price text to suit each label.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,7 +12,7 @@ public class ItemOpenBoxGold : MonoBehaviour
     public Text txtFreeCount;
     public GameObject objTien;
     public GameObject freeObj;
-    double k =150;
+    double price =150;
     public void Init()
     {
         if (GameManager.Instance.CountGoldBox > 0)
@@ -30,7 +30,7 @@ public class ItemOpenBoxGold : MonoBehaviour
         {
             // The paid branch does not set btImg, so the button keeps whatever sprite the previous
             // call gave it.
-            txtPrice.text = GameManager.Instance.GetTextUnit(k);
+            txtPrice.text = GameManager.Instance.GetTextUnit(price);
             txtPrice.gameObject.transform.localPosition = new Vector3(64, 1.4f, 0);
             txtFreeCount.text = "3";
             if(objTien.activeSelf==false)

@@ -40,10 +40,10 @@ public class MissionUIControl : MonoBehaviour
     /// Placeholder picture for the locked card.
     /// </summary>
     public Sprite NotGoal;
-    public void Init(int inde)
+    public void Init(int i)
     {
         
-       index = inde;
+       index = i;
        if(this.gameObject.activeInHierarchy)
         {
             anim.Play();

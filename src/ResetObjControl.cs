@@ -1,7 +1,7 @@
 /*
  * The effect of a harvested crop flying to the market truck at reset: Init shows the sprite at a
- * position, flies it to the truck and then waits in GameManager.resetObjControls; with c set it
- * counts toward the harvest through ThungCallBack.
+ * position, flies it to the truck and then waits in GameManager.resetObjControls; with
+ * countHarvest set it counts toward the harvest through ThungCallBack.
  */
 using DG.Tweening;
 using UnityEngine;
@@ -11,7 +11,7 @@ public class ResetObjControl : MonoBehaviour
     public SpriteRenderer spr;
     public Transform target;
 
-    public void Init(Sprite sprite, Vector3 position, bool c)
+    public void Init(Sprite sprite, Vector3 position, bool countHarvest)
     {
         GameManager.Instance.resetObjControls.Remove(this);
         spr.sprite = sprite;
@@ -21,7 +21,7 @@ public class ResetObjControl : MonoBehaviour
         {
             gameObject.SetActive(false);
             GameManager.Instance.resetObjControls.Add(this);
-            if (c)
+            if (countHarvest)
             {
                 GameManager.Instance.ThungCallBack();
             }

@@ -157,23 +157,23 @@ public class ShopCar : MonoBehaviour
     {
         for(int i=0;i<txtBtBuy.Length;i++)
         {
-            ListDecoration temp = GameManager.Instance.GetBaseDecoration(name[i]);
-            switch (temp.unlockDecoration)
+            ListDecoration decoration = GameManager.Instance.GetBaseDecoration(name[i]);
+            switch (decoration.unlockDecoration)
             {
                 case 0:
-                    imgBtnBuy[temp.index].gameObject.SetActive(true);
-                    txtBtBuy[temp.index].text = temp.priceDecoration.ToString();
-                    imgColorBtnBuy[temp.index].sprite = sprBtnBuy[1];
+                    imgBtnBuy[decoration.index].gameObject.SetActive(true);
+                    txtBtBuy[decoration.index].text = decoration.priceDecoration.ToString();
+                    imgColorBtnBuy[decoration.index].sprite = sprBtnBuy[1];
                     break;
                 case 2:
-                    imgBtnBuy[temp.index].gameObject.SetActive(false);
-                    txtBtBuy[temp.index].text = "Selected";
-                    imgColorBtnBuy[temp.index].sprite = sprBtnBuy[0];
+                    imgBtnBuy[decoration.index].gameObject.SetActive(false);
+                    txtBtBuy[decoration.index].text = "Selected";
+                    imgColorBtnBuy[decoration.index].sprite = sprBtnBuy[0];
                     break;
                 default:
-                    imgBtnBuy[temp.index].gameObject.SetActive(false);
-                    txtBtBuy[temp.index].text = "Select";
-                    imgColorBtnBuy[temp.index].sprite = sprBtnBuy[1];
+                    imgBtnBuy[decoration.index].gameObject.SetActive(false);
+                    txtBtBuy[decoration.index].text = "Select";
+                    imgColorBtnBuy[decoration.index].sprite = sprBtnBuy[1];
                     break;
             }
         }
