@@ -170,26 +170,22 @@ public partial class GameManager : MonoBehaviour
                     List<int> list = new List<int>();
                     if (dataConfig.scaleSun == 2)
                     {
-                        int index1 = 1;
-                        list.Add(index1);
+                        list.Add(1);
                     }
 
                     if (dataConfig.scaleCloud == 2)
                     {
-                        int index2 = 0;
-                        list.Add(index2);
+                        list.Add(0);
                     }
 
                     if (dataConfig.scaleLoa == 2)
                     {
-                        int index2 = 0;
-                        list.Add(index2);
+                        list.Add(0);
                     }
 
                     if (listLock.Count > 0)
                     {
-                        int index3 = 2;
-                        list.Add(index3);
+                        list.Add(2);
                     }
 
                     // Offers 3, 4 and 5 need indexOpenLastGround of at least 5; offer 3 is also
@@ -198,22 +194,18 @@ public partial class GameManager : MonoBehaviour
                     {
                         if (!dataConfig.SunRain100)
                         {
-                            int index4 = 3;
-                            list.Add(index4);
+                            list.Add(3);
                         }
 
-                        int index5 = 4;
-                        list.Add(index5);
+                        list.Add(4);
 
-                        int index6 = 5;
-                        list.Add(index6);
+                        list.Add(5);
                     }
 
                     // Offer 6 stays a candidate until buyMonthPack is set.
                     if (!dataConfig.buyMonthPack)
                     {
-                        int index7 = 6;
-                        list.Add(index7);
+                        list.Add(6);
                     }
 
                     // No candidates: hide the offer button and report false, leaving indexSale
@@ -536,56 +528,47 @@ public partial class GameManager : MonoBehaviour
                     List<int> list = new List<int>();
                     if (dataConfig.scaleSun == 2)
                     {
-                        int index1 = 1;
-                        list.Add(index1);
+                        list.Add(1);
                     }
 
                     if (dataConfig.scaleCloud == 2)
                     {
-                        int index2 = 0;
-                        list.Add(index2);
+                        list.Add(0);
                     }
 
                     // Here scaleLoa at 2 contributes offer 10 rather than 0.
                     if (dataConfig.scaleLoa == 2)
                     {
-                        int index2 = 10;
-                        list.Add(index2);
+                        list.Add(10);
                     }
 
                     if (listLock.Count > 0)
                     {
-                        int index3 = 2;
-                        list.Add(index3);
+                        list.Add(2);
                     }
 
                     if (dataConfig.indexOpenLastGround >= 5)
                     {
                         if (!dataConfig.SunRain100)
                         {
-                            int index4 = 3;
-                            list.Add(index4);
+                            list.Add(3);
                         }
 
-                        int index5 = 4;
-                        list.Add(index5);
+                        list.Add(4);
 
-                        int index6 = 5;
-                        list.Add(index6);
+                        list.Add(5);
                     }
                     
                     // Offer 9 joins at indexOpenLastGround 9 or more, on top of offers 3–5, which
                     // joined at 5.
                     if (dataConfig.indexOpenLastGround >= 9)
                     {
-                        int index7 = 9;
-                        list.Add(index7);
+                        list.Add(9);
                     }
 
                     if (!dataConfig.buyMonthPack)
                     {
-                        int index8 = 6;
-                        list.Add(index8);
+                        list.Add(6);
                     }
                     
                     
@@ -593,16 +576,14 @@ public partial class GameManager : MonoBehaviour
                     // Offer 7 drops out once x5Offline is set, and offer 8 once buyFullAds is set.
                     if (!dataConfig.x5Offline)
                     {
-                        int index9 = 7;
-                        list.Add(index9);
+                        list.Add(7);
                     }
                     
                     
                     
                     if (!dataConfig.buyFullAds)
                     {
-                        int index10 = 8;
-                        list.Add(index10);
+                        list.Add(8);
                     }
                     
                     
@@ -960,66 +941,55 @@ public partial class GameManager : MonoBehaviour
 
             if (dataConfig.scaleSun == 2)
             {
-                int index1 = 1;
-                list.Add(index1);
+                list.Add(1);
             }
 
             if (dataConfig.scaleCloud == 2)
             {
-                int index2 = 0;
-                list.Add(index2);
+                list.Add(0);
             }
 
             if (dataConfig.scaleLoa == 2)
             {
-                int index2 = 10;
-                list.Add(index2);
+                list.Add(10);
             }
 
             if (listLock.Count > 0)
             {
-                int index3 = 2;
-                list.Add(index3);
+                list.Add(2);
             }
 
             if (dataConfig.indexOpenLastGround >= 5)
             {
                 if (!dataConfig.SunRain100)
                 {
-                    int index4 = 3;
-                    list.Add(index4);
+                    list.Add(3);
                 }
 
-                int index5 = 4;
-                list.Add(index5);
+                list.Add(4);
                 
-                int index6 = 5;
-                list.Add(index6);
+                list.Add(5);
             }
 
 
             if (dataConfig.indexOpenLastGround >= 9)
             {
-                int index9 = 9;
-                list.Add(index9);
+                list.Add(9);
             }
             
             if (!dataConfig.buyMonthPack)
             {
-                int indexMonth = 6;
-                list.Add(indexMonth);
+                list.Add(6);
             }
 
             if (!dataConfig.x5Offline)
             {
-                int indexCoin = 7;
-                list.Add(indexCoin);
+                list.Add(7);
             }
                     
             if (!dataConfig.buyFullAds)
             {
-                int indexAds = 8;
-                list.Add(indexAds);
+                list.Add(8);
             }
                     
                     

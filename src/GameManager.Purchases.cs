@@ -385,8 +385,7 @@ public partial class GameManager : MonoBehaviour
             uIControl.obj.SetActive(false);
             // When opening, the main UI is hidden and the label is filled with the seed amount a
             // reset would return.
-            double seedGem = GetSeedReset();
-            uIControl.totalSeedReset.text = GetTextUnit(seedGem);
+            uIControl.totalSeedReset.text = GetTextUnit(GetSeedReset());
         }
         // activeInHierarchy is false when a parent is inactive, and that case is handled as
         // opening.
@@ -442,8 +441,7 @@ public partial class GameManager : MonoBehaviour
         {
             audioControl.OpenButtonNormal();
             audioControl.Discover(0);
-            double seedGem = GetSeedReset();
-            uIControl.totalSeedReset.text = GetTextUnit(seedGem);
+            uIControl.totalSeedReset.text = GetTextUnit(GetSeedReset());
             // An empty timestamp or one at or before now means harvesting is free, so the wait
             // label is hidden; otherwise the countdown coroutine shows the remaining time.
             if (dataConfig.timeHarvest == string.Empty || DateTime.Compare(ReadTimestamp(dataConfig.timeHarvest), UnbiasedTime.Instance.Now()) <= 0)
@@ -537,8 +535,7 @@ public partial class GameManager : MonoBehaviour
     public void Reset()
     {
         //tính hạt giống nhận lại
-        double seedGem = GetSeedReset();
-        Seed += seedGem;
+        Seed += GetSeedReset();
 
         isReset = true;
         CheckMission(1, 1);
