@@ -1032,7 +1032,7 @@ public partial class GameManager : MonoBehaviour
     public void InitBox(Transform trs)
     {
         // A box shown during the reset state counts toward mission 6; CountFreeBox is already
-        // increased by the callers in this document before they call this.
+        // increased by CreateBox, its only caller, before it calls this.
         if (stateGame == StateGame.reset)
         {
             CheckMission(6, 1);

@@ -173,7 +173,7 @@ public partial class GameManager : MonoBehaviour
                 uIControl.btnShopItem.SetActive(true);
                 // Entering step 8 credits 50000 gold straight away: listGroundData.profit is set
                 // to Profit plus 50000, and both profit labels are rewritten with the same sum.
-                // runInitCoin is then started, as after every credit in this method.
+                // runInitCoin is then started, as after most credits in this method.
                 listGroundData.profit = Profit + 50000;
                 uIControl.ProfitTxt.text = GetTextUnit(Profit + 50000);
                 uIControl.ProfitinShopTxt.text = GetTextUnit(Profit + 50000);
